@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Inspector settings for the dungeon generator; each list holds tile names for one tile role.
+/// </summary>
+public class DungeonSettings : MonoBehaviour
+{
+    [Serializable]
+    public class ToNextLevel
+    {
+        public bool isFixed = false;
+        /// <summary>
+        /// Used as the random offset range around position when the exit is placed.
+        /// </summary>
+        public int allowedRadius;
+        public Vector2 position;
+        public int nextLevelIndex;
+    }
+
+    public int width;
+    public int height;
+    /// <summary>
+    /// x is the minimum enemy count; y is an exclusive maximum.
+    /// </summary>
+    public Vector2 minMaxEnemyCount;
+    /// <summary>
+    /// Both room count bounds are inclusive because the generator adds one to y.
+    /// </summary>
+    public Vector2 minMaxRoomCount;
+    public Vector2 minMaxRoomWidth;
+    public Vector2 minMaxRoomHeight;
+    public Bestiary bestiary;
+    /// <summary>
+    /// Compared against a 0 to 99 roll, both ends included.
+    /// </summary>
+    public float miscellaneousFlatChance;
+
+    public List<string> flat = new List<string>();
+    public List<string> solid = new List<string>();
+
+    public List<string> miscellaneous_flat = new List<string>();
+    public List<string> miscellaneous_solid = new List<string>();
+
+    public List<string> nexts = new List<string>();
+
+    public List<string> topLeft = new List<string>();
+    public List<string> topMid = new List<string>();
+    public List<string> topRight = new List<string>();
+
+    public List<string> midLeft = new List<string>();
+    public List<string> midRight = new List<string>();
+
+    public List<string> botLeft = new List<string>();
+    public List<string> botMid = new List<string>();
+    public List<string> botRight = new List<string>();
+
+    public List<string> stickTop = new List<string>();
+    public List<string> stickBot = new List<string>();
+    public List<string> stickLeft = new List<string>();
+    public List<string> stickRight = new List<string>();
+
+    public List<string> vertical = new List<string>();
+    public List<string> horizontal = new List<string>();
+
+    public List<string> center = new List<string>();
+
+    public ToNextLevel toNextLevel;
+
+    /// <summary>
+    /// Picks a random tile name from the list. An empty list throws, and a single entry is returned
+    /// without rolling.
+    /// </summary>
+    public string GetRandom(List<string> list)
+    {
+        if (list.Count == 0)
+            throw new Exception("no list tiles");
+
+        if (list.Count == 1)
+            return list[0];
+
+        return list[UnityEngine.Random.Range(0, list.Count)];
+    }
+}

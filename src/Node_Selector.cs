@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Only fails if all of its children fail.
+/// Like a paradox?
+/// </summary>
+public class Node_Selector : Node_Composite
+{
+	/// <summary>
+	/// Tries children in order and stops at the first success; an empty selector fails.
+	/// </summary>
+	public override void Init()
+	{
+	}
+
+	public override NodeState Tick()
+	{
+		for (int i = 0; i < children.Count; ++i)
+		{
+			// Each child is reset before its tick, so no state carries over between evaluations.
+			children[i].Init();
+			NodeState state = children[i].Tick();
+			if (state == NodeState.Success)
+			{
+				return state;
+			}
+		}
+		return NodeState.Failure;
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class Node_TakeExit : Node_Leaf
+{
+	
+	public Node_TakeExit()
+	{
+
+	}
+	
+	public override NodeState Tick()
+	{
+		// On level 4 scene 4 is loaded directly and no exit action is computed.
+		if (ProcedularGenerator.CURRENT_LEVEL == 4)
+		{
+			Application.LoadLevel(4);
+
+			bt.owner.canTraverseLevels = false;
+			return NodeState.Success;
+		}
+
+		CaveSettings.ToNextLevel returnCaveSettings = bt.data.Get<CaveSettings.ToNextLevel>(Constants.NodeVariables.TO_NEXT_EXIT_TILE);
+		bt.computedAction = bt.owner.GetAction<Action_TakeExit>();
+		bt.computedInfo = returnCaveSettings;
+		return NodeState.Success;
+	}
+}
