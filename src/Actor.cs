@@ -36,7 +36,7 @@ public class Actor : MonoBehaviour, ICombatEvents
 
     public enum Category
     {
-        Normal,
+        Life,
         Trap,
     }
 

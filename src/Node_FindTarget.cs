@@ -21,7 +21,7 @@ public class Node_FindTarget : Node_Leaf
 		// get all actors within given param radius
 		List<Actor> collectedActors = tileMap.GetActorsWithinCircle(bt.owner.transform.position,
 																    (int)bt.owner.GetTotalStat().lightRadius.CurrentValue,
-																	bt.owner.faction == Actor.Faction.Team_Player ? Actor.Faction.Team_Enemy : Actor.Faction.Team_Player);
+																	bt.owner.GetOpposingFaction());
 
 		// if none found return failure
 		if (collectedActors == null) return NodeState.Failure;

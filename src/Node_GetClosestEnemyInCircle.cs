@@ -46,7 +46,7 @@ public class Node_GetClosestEnemyInCircle : Node_Leaf
 			centerToUse = bt.owner.transform.position;
 		}
 		// get all actors within given param radius
-		List<Actor> collectedActors = GameEngine.tileMap.GetActorsWithinCircle(centerToUse, radius, bt.owner.faction == Actor.Faction.Team_Player ? Actor.Faction.Team_Enemy : Actor.Faction.Team_Player);
+		List<Actor> collectedActors = GameEngine.tileMap.GetActorsWithinCircle(centerToUse, radius, bt.owner.GetOpposingFaction());
 
 		// if none found return failure
 		if (collectedActors == null) return NodeState.Failure;

@@ -10,6 +10,22 @@ public class Utilities {
         return hit;
     }
 
+    /// <summary>
+    /// The world tile under the mouse, rounded to whole tiles; false when it lies outside the
+    /// current tile map.
+    /// </summary>
+    public static bool ConvertedMousePosition(ref Vector2 gridPosition) {
+        Vector3 world = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        int x = Mathf.RoundToInt(world.x);
+        int y = Mathf.RoundToInt(world.y);
+        TileMap tileMap = GameEngine.tileMap;
+        if (tileMap == null || x < 0 || y < 0 || x >= tileMap.width || y >= tileMap.height) {
+            return false;
+        }
+        gridPosition = new Vector2(x, y);
+        return true;
+    }
+
     public static Vector2 GetMousePosition()
     {
         // Moves the origin from the bottom-left corner to the screen centre. On a 1920x1080

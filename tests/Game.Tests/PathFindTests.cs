@@ -1,0 +1,59 @@
+using UnityEngine;
+using Xunit;
+
+public class PathFindTests
+{
+    // true marks a blocked cell; the map is indexed [x, y].
+    static bool[,] Map(params string[] rows)
+    {
+        bool[,] map = new bool[rows[0].Length, rows.Length];
+        for (int y = 0; y < rows.Length; y++)
+            for (int x = 0; x < rows[y].Length; x++)
+                map[x, y] = rows[y][x] == '#';
+        return map;
+    }
+
+    [Fact]
+    public void PathGoesRoundAWall()
+    {
+        PathFindBool.Init();
+        PathFindBool.InitializeGrid(Map(
+            ".....",
+            ".###.",
+            "..#..",
+            "....."));
+
+        Path path = PathFindBool.FindPath(new Vector2(1, 2), new Vector2(3, 2));
+
+        Assert.True(path.isGoalWalkable);
+        Assert.False(path.isPartial);
+        Assert.Equal(4, path.GetDistance());
+        Vector2 last = new Vector2(1, 2);
+        for (int i = 0; i < 4; i++)
+        {
+            Vector2 next = path.GetNextPoint();
+            Assert.Equal(1f, Mathf.Abs(next.x - last.x) + Mathf.Abs(next.y - last.y));
+            Assert.NotEqual('#', ".....|.###.|..#..|.....".Split('|')[(int)next.y][(int)next.x]);
+            last = next;
+        }
+        Assert.Equal(new Vector2(3, 2), last);
+    }
+
+    [Fact]
+    public void GoalThatCannotBeReachedIsReported()
+    {
+        PathFindBool.Init();
+        PathFindBool.InitializeGrid(Map(
+            "......",
+            "...###",
+            "...#..",
+            "...###"));
+
+        Path enclosed = PathFindBool.FindPath(new Vector2(0, 0), new Vector2(5, 2));
+        Assert.True(enclosed.isPartial);
+        Assert.False(enclosed.isGoalWalkable);
+
+        Path blocked = PathFindBool.FindPath(new Vector2(0, 0), new Vector2(3, 2));
+        Assert.False(blocked.isGoalWalkable);
+    }
+}
