@@ -405,8 +405,8 @@ namespace UnityEngine {
         static readonly Regex richText = new Regex( "</?(color|b|i|size|material)(=[^>]*)?>" );
 
         /// <summary>
-        /// The world around the main camera, a character a tile (the first letter of the topmost sprite
-        /// there), headed by its lower-left tile; then each active text that changed, as NAME: text.
+        /// The world around the main camera, a character a tile (the first letter of the topmost visible
+        /// sprite there), headed by its lower-left tile; then each active text that changed, as NAME: text.
         /// </summary>
         public static string ScreenText() {
             StringBuilder s = new StringBuilder();
@@ -421,7 +421,9 @@ namespace UnityEngine {
                 }
                 foreach ( Component c in components ) {
                     SpriteRenderer r = c as SpriteRenderer;
+                    // A sprite tinted black cannot be told from the black background.
                     if ( r == null || r.destroyed || !r.enabled || r.sprite == null || r.color.a <= 0 || r.owner.IsAsset
+                        || ( r.color.r <= 0 && r.color.g <= 0 && r.color.b <= 0 )
                         || !r.owner.activeInHierarchy || string.IsNullOrEmpty( r.sprite.name ) ) { continue; }
                     int x = Mathf.RoundToInt( r.transform.position.x ) - left;
                     int y = Mathf.RoundToInt( r.transform.position.y ) - bottom;
