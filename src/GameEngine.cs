@@ -527,8 +527,8 @@ public class GameEngine : MonoBehaviour {
 
 
     /// <summary>
-    /// Clears mainActor before deregistering, then resets the level counter, so the next
-    /// CreateNextLevel starts from level 0.
+    /// Clears mainActor before deregistering, then resets the level counter and the turn in
+    /// progress, so the next CreateNextLevel starts from level 0 with a fresh turn.
     /// </summary>
     public static void OnPlayerDeath() {
         UI.TurnOff();
@@ -542,6 +542,8 @@ public class GameEngine : MonoBehaviour {
         tileMap = null;
 
         ProcedularGenerator.CURRENT_LEVEL = 0;
+        turnBasedSystem.ResetTurn();
+        UIGamePlayState.instance.ResetTurn();
 
         Console.instance.Hide();
 

@@ -10,12 +10,13 @@ public class Node_TakeExit : Node_Leaf
 	
 	public override NodeState Tick()
 	{
-		// On level 4 scene 4 is loaded directly and no exit action is computed.
+		// On level 4 scene 4 is loaded directly and no exit action is computed. The run is ended
+		// first, as on death, while its actors still exist.
 		if (ProcedularGenerator.CURRENT_LEVEL == 4)
 		{
-			Application.LoadLevel(4);
-
 			bt.owner.canTraverseLevels = false;
+			GameEngine.OnPlayerDeath();
+			Application.LoadLevel(4);
 			return NodeState.Success;
 		}
 

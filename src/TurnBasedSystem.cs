@@ -45,6 +45,14 @@ public class TurnBasedSystem : MonoBehaviour
         return iterator.Current;
     }
 
+    /// <summary>
+    /// Drops the pass in progress when a run ends, so the next Perform starts a fresh one.
+    /// </summary>
+    public void ResetTurn()
+    {
+        iterator = null;
+    }
+
     private System.Collections.Generic.IEnumerable<TurnState> ProcessMiniTurn()
     {
         while (true)

@@ -222,6 +222,16 @@ public class UIGamePlayState : UIState
     }
 
     /// <summary>
+    /// Forgets the turn in progress when a run ends, so the next run starts with a game step.
+    /// </summary>
+    public void ResetTurn()
+    {
+        lastTurnState = TurnBasedSystem.TurnState.NotYetPerformed;
+        actionToPerform = null;
+        needsToUpdateUI = true;
+    }
+
+    /// <summary>
     /// -1 marks that no action index is chosen.
     /// </summary>
     public void ResetLastChosenActionIndex()

@@ -45,4 +45,24 @@ public class PlayTests
         }
         Assert.True(walked && blocked);
     }
+
+    [Fact]
+    public void ConsoleKeepsTheLastSixLinesThenHides()
+    {
+        game.NewGame(4);
+        for (int i = 1; i <= 8; i++)
+        {
+            Console.instance.WriteLine("line " + i);
+        }
+        string output = game.Type("");
+        Assert.Contains("Console: line 3\n  line 4\n  line 5\n  line 6\n  line 7\n  line 8\n", output.Replace("\r", ""));
+        // Each typed line runs half a second; the label fades three seconds after the last write.
+        game.Type("");
+        Assert.True(Console.instance.label.gameObject.activeInHierarchy);
+        for (int i = 0; i < 5; i++)
+        {
+            game.Type("");
+        }
+        Assert.False(Console.instance.label.gameObject.activeInHierarchy);
+    }
 }
