@@ -564,12 +564,14 @@ public class AffixSystem : MonoBehaviour
 
             // But when picking that prefix roll a variant "modifier" depending on if the item can get this modifier and the current level constraints
             ChanceRoll variantModifier = new ChanceRoll(false);
+            List<ItemAffix> fitting = new List<ItemAffix>();
             for (int i = 0; i < prefixes[chosenPrefixItemIndex].Count; ++i)
             {
                 if (prefixes[chosenPrefixItemIndex][i].level <= maxAffixLevel &&
                     prefixes[chosenPrefixItemIndex][i].IsItemAllowed(item))
                 {
                     variantModifier.Add(100);
+                    fitting.Add(prefixes[chosenPrefixItemIndex][i]);
                 }
             }
 
@@ -578,7 +580,7 @@ public class AffixSystem : MonoBehaviour
                 continue;
 
             // Pick the variant for the prefix that we want to attach
-            ItemAffix prefix = prefixes[chosenPrefixItemIndex][variantModifier.Roll()];
+            ItemAffix prefix = fitting[variantModifier.Roll()];
             prefix.AttachToItem(item);
 
             // Apply to magic or rare items
@@ -615,12 +617,14 @@ public class AffixSystem : MonoBehaviour
 
             // But when picking that suffix roll a variant "modifier" depending on if the item can get this modifier and the current level constraints
             ChanceRoll variantModifier = new ChanceRoll(false);
+            List<ItemAffix> fitting = new List<ItemAffix>();
             for (int i = 0; i < suffixes[chosenSuffixItemIndex].Count; ++i)
             {
                 if (suffixes[chosenSuffixItemIndex][i].level <= maxAffixLevel &&
                     suffixes[chosenSuffixItemIndex][i].IsItemAllowed(item))
                 {
                     variantModifier.Add(100);
+                    fitting.Add(suffixes[chosenSuffixItemIndex][i]);
                 }
             }
 
@@ -629,7 +633,7 @@ public class AffixSystem : MonoBehaviour
                 continue;
 
             // Pick the variant for the suffix that we want to attach
-            ItemAffix suffix = suffixes[chosenSuffixItemIndex][variantModifier.Roll()];
+            ItemAffix suffix = fitting[variantModifier.Roll()];
             suffix.AttachToItem(item);
             
             // Apply to magic or rare items
