@@ -43,6 +43,8 @@ public class UIGamePlayState : UIState
         OnSceneChange.instance.miniMap.SetActive(true);
         
         panelHUD.gameObject.SetActive(true);
+        // Deactivate hid the pick-up panel but left it marked open; closing it lets play show it again.
+        panel_itemPickup.GetComponent<PanelITEMPICKUP>().Close();
     }
 
     public override void Deactivate()
