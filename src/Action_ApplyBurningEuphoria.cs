@@ -31,6 +31,7 @@ public class Action_ApplyBurningEuphoria : IAction
 		mod.isModifier = true;
 		mod.useInStat = true;
 		mod.healingPerTurn = healingPerTurn;
+		mod.modifierDuration = modifierDuration;
 		actor.AddModifier (mod);
 		// Takes mana from the base stats, not from the total stats.
 		actor.stats.mana.Modify (-manaCost);
