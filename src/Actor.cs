@@ -427,7 +427,8 @@ public class Actor : MonoBehaviour, ICombatEvents
 
         inventory.OnTurnEnd(me);
 
-        for (int i = 0; i < modifiers.Count; i++)
+        // Backwards, as a modifier may remove itself here.
+        for (int i = modifiers.Count - 1; i >= 0; i--)
         {
             modifiers[i].OnTurnEnd(me);
         }

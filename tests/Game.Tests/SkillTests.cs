@@ -121,6 +121,25 @@ public class SkillTests
     }
 
     [Fact]
+    public void ModifierEndingOnTheSameTurnAsAnotherKeepsItsDuration()
+    {
+        game.NewGame(SEED);
+        Actor player = GameEngine.mainActor;
+
+        // Fire Hands ends on the turn end that is Hot Foot's fourth.
+        game.Type("click Skill5");
+        game.Type("click Skill6");
+        for (int turn = 2; turn < 5; turn++)
+        {
+            game.Type("Space");
+        }
+        Assert.Null(Modifier<Action_FireDamageByFireHands>(player));
+        Assert.NotNull(Modifier<Action_SpeedIncrease>(player));
+        game.Type("Space");
+        Assert.Null(Modifier<Action_SpeedIncrease>(player));
+    }
+
+    [Fact]
     public void LifeAndManaRegenerateEachTurnOnTheHud()
     {
         game.NewGame(SEED);
