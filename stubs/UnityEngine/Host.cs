@@ -17,7 +17,8 @@ namespace UnityEngine {
         /// <summary>Frames run after the one that applies a typed line.</summary>
         public static int FramesAfterInput = 4;
         public static float FrameStep = 0.1f;
-        public static bool HasQuit { get; internal set; }
+        /// <summary>Set by Application.Quit; the run stops running frames.</summary>
+        public static bool HasQuit;
         /// <summary>Exceptions that a message threw; the engine logs them and goes on.</summary>
         public static int Exceptions { get; private set; }
 

@@ -191,7 +191,7 @@ public class CombatTests
         {
             game.Type("Escape");
             Assert.True(Host.HasQuit);
-            SetQuit(false);
+            Host.HasQuit = false;
 
             Die();
             game.Type("click Quit");
@@ -200,7 +200,7 @@ public class CombatTests
         finally
         {
             // The stand-in stops running frames once the game quits; the other tests go on.
-            SetQuit(false);
+            Host.HasQuit = false;
         }
         Assert.Equal(0, Host.Exceptions);
     }
@@ -220,10 +220,5 @@ public class CombatTests
         }
         Assert.Equal(3, Application.loadedLevel);
         return output;
-    }
-
-    static void SetQuit(bool quit)
-    {
-        typeof(Host).GetProperty("HasQuit").GetSetMethod(true).Invoke(null, new object[] { quit });
     }
 }

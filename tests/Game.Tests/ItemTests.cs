@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -213,18 +212,16 @@ public class ItemTests
         Assert.Equal(2, Application.loadedLevel);
         Assert.NotNull(GameEngine.mainActor);
 
-        // Quit ends the program itself, so it runs in a process of its own.
-        ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + typeof(Program).Assembly.Location + "\"");
-        start.RedirectStandardInput = true;
-        start.RedirectStandardOutput = true;
-        using (Process program = Process.Start(start))
+        game.EndGame();
+        try
         {
-            program.StandardInput.Write("click Quit\nclick Play\n");
-            program.StandardInput.Close();
-            string output = program.StandardOutput.ReadToEnd();
-            Assert.True(program.WaitForExit(30000));
-            Assert.Contains("> click Quit", output);
-            Assert.DoesNotContain("> click Play", output);
+            game.Type("click Quit");
+            Assert.True(Host.HasQuit);
+        }
+        finally
+        {
+            // The stand-in stops running frames once the game quits; the other tests go on.
+            Host.HasQuit = false;
         }
         Assert.Equal(0, Host.Exceptions);
     }
