@@ -60,13 +60,13 @@ public static class Prefabs
     {
         Player();
 
-        GameObject batty = Monster<AI_Batty>("Batty", "bat", 20, 2, 4, 5, 15, Item.Slot.Helm);
+        GameObject batty = Monster<AI_Batty>("Batty", "bat", 20, 2, 4, 5, 15);
         Action<Action_BattyBite>(batty, "Bite", 0).cooldown = 3;
         batty.GetComponent<Actor>().stats.mana.Set(10, 10);
         batty.GetComponent<Actor>().stats.manaPerTurn.current = 1;
         batty.GetComponent<Actor>().stats.movementSpeed.current = 125;
 
-        GameObject snake = Monster<AI_Snake>("Snake", "snake", 25, 2, 5, 5, 20, Item.Slot.Ring);
+        GameObject snake = Monster<AI_Snake>("Snake", "snake", 25, 2, 5, 5, 20);
         Action_Snake_PoisonBite bite = Action<Action_Snake_PoisonBite>(snake, "Poison Bite", 0);
         bite.cooldown = 4;
         bite.manaCost = 5;
@@ -76,11 +76,11 @@ public static class Prefabs
         snake.GetComponent<Actor>().stats.mana.Set(20, 20);
         snake.GetComponent<Actor>().stats.manaPerTurn.current = 1;
 
-        GameObject bull = Monster<AI_Bull>("Bull", "Bull", 45, 4, 8, 6, 40, Item.Slot.Armor);
+        GameObject bull = Monster<AI_Bull>("Bull", "Bull", 45, 4, 8, 6, 40);
         bull.GetComponent<Actor>().stats.armor.current = 2;
         bull.GetComponent<Actor>().stats.armorHardiness.current = 50;
 
-        Monster<AIDumb>("Dummy", "dummy", 30, 0, 0, 0, 5, Item.Slot.MainHand);
+        Monster<AIDumb>("Dummy", "dummy", 30, 0, 0, 0, 5);
 
         Projectile();
         LifeBar();
@@ -224,7 +224,7 @@ public static class Prefabs
         return skill;
     }
 
-    static GameObject Monster<T>(string name, string sprite, float life, float minDamage, float maxDamage, float lightRadius, float expYield, Item.Slot drop) where T : AI
+    static GameObject Monster<T>(string name, string sprite, float life, float minDamage, float maxDamage, float lightRadius, float expYield) where T : AI
     {
         Actor actor = Body<NormalActor>(name, sprite, Actor.Faction.Hostile, life);
         GameObject go = actor.gameObject;

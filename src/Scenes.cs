@@ -219,12 +219,9 @@ public static class Scenes
         settings.nexts.Add(LADDER);
         settings.miscellaneous_flat.Add(PEBBLES);
         settings.miscellaneous_solid.Add(CAVE_WALL);
-        foreach (List<string> edge in new List<string>[] { settings.topLeft, settings.topMid, settings.topRight, settings.midLeft, settings.midRight,
-            settings.botLeft, settings.botMid, settings.botRight, settings.stickTop, settings.stickBot, settings.stickLeft, settings.stickRight,
-            settings.vertical, settings.horizontal, settings.center })
-        {
-            edge.Add(CAVE_WALL);
-        }
+        Walls(CAVE_WALL, settings.topLeft, settings.topMid, settings.topRight, settings.midLeft, settings.midRight, settings.botLeft,
+            settings.botMid, settings.botRight, settings.stickTop, settings.stickBot, settings.stickLeft, settings.stickRight,
+            settings.vertical, settings.horizontal, settings.center);
     }
 
     static void Dungeon(GameObject generator, string name, Bestiary bestiary, Vector2 enemies)
@@ -247,11 +244,19 @@ public static class Scenes
         settings.nexts.Add(STAIRS);
         settings.miscellaneous_flat.Add(BONES);
         settings.miscellaneous_solid.Add(DUNGEON_WALL);
-        foreach (List<string> edge in new List<string>[] { settings.topLeft, settings.topMid, settings.topRight, settings.midLeft, settings.midRight,
-            settings.botLeft, settings.botMid, settings.botRight, settings.stickTop, settings.stickBot, settings.stickLeft, settings.stickRight,
-            settings.vertical, settings.horizontal, settings.center })
+        Walls(DUNGEON_WALL, settings.topLeft, settings.topMid, settings.topRight, settings.midLeft, settings.midRight, settings.botLeft,
+            settings.botMid, settings.botRight, settings.stickTop, settings.stickBot, settings.stickLeft, settings.stickRight,
+            settings.vertical, settings.horizontal, settings.center);
+    }
+
+    /// <summary>
+    /// Every wall edge shape uses the same wall tile.
+    /// </summary>
+    static void Walls(string wall, params List<string>[] edges)
+    {
+        foreach (List<string> edge in edges)
         {
-            edge.Add(DUNGEON_WALL);
+            edge.Add(wall);
         }
     }
 
