@@ -19,7 +19,7 @@ public class Utilities {
         int x = Mathf.RoundToInt(world.x);
         int y = Mathf.RoundToInt(world.y);
         TileMap tileMap = GameEngine.tileMap;
-        if (tileMap == null || x < 0 || y < 0 || x >= tileMap.width || y >= tileMap.height) {
+        if (x < 0 || y < 0 || x >= tileMap.width || y >= tileMap.height) {
             return false;
         }
         gridPosition = new Vector2(x, y);
