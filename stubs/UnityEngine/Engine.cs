@@ -72,7 +72,6 @@ namespace UnityEngine {
     /// <summary>An orthographic camera looking down the z axis at the world over the fixed screen.</summary>
     public class Camera : Behaviour {
         public float orthographicSize = 5;
-        public bool orthographic = true;
 
         public static Camera main {
             get {

@@ -143,7 +143,6 @@ namespace UnityEngine {
         static GameObject CloneObjects( GameObject source, Dictionary<Object, Object> map ) {
             GameObject clone = new GameObject( source.name );
             clone.tag = source.tag;
-            clone.layer = source.layer;
             clone.SetActive( source.activeSelf );
             map[ source ] = clone;
             if ( source.transform is RectTransform ) { clone.AddComponent( typeof( RectTransform ) ); }

@@ -9,7 +9,6 @@ namespace UnityEngine {
         public Vector2( float x, float y ) { this.x = x; this.y = y; }
 
         public static Vector2 zero { get { return new Vector2( 0, 0 ); } }
-        public static Vector2 one { get { return new Vector2( 1, 1 ); } }
         public static Vector2 up { get { return new Vector2( 0, 1 ); } }
         public static Vector2 right { get { return new Vector2( 1, 0 ); } }
 
@@ -46,7 +45,6 @@ namespace UnityEngine {
         public float x, y, z;
 
         public Vector3( float x, float y, float z ) { this.x = x; this.y = y; this.z = z; }
-        public Vector3( float x, float y ) { this.x = x; this.y = y; this.z = 0; }
 
         public static Vector3 zero { get { return new Vector3( 0, 0, 0 ); } }
         public static Vector3 one { get { return new Vector3( 1, 1, 1 ); } }
@@ -99,7 +97,6 @@ namespace UnityEngine {
         public static Color red { get { return new Color( 1, 0, 0, 1 ); } }
         public static Color green { get { return new Color( 0, 1, 0, 1 ); } }
         public static Color cyan { get { return new Color( 0, 1, 1, 1 ); } }
-        public static Color clear { get { return new Color( 0, 0, 0, 0 ); } }
 
         public static bool operator ==( Color a, Color b ) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
         public static bool operator !=( Color a, Color b ) { return !( a == b ); }
@@ -152,7 +149,6 @@ namespace UnityEngine {
     }
 
     public struct RaycastHit {
-        public Vector3 point;
     }
 
     public static class Physics {

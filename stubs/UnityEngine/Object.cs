@@ -44,11 +44,6 @@ namespace UnityEngine {
             return Host.Instantiate( original, position );
         }
 
-        public static Object Instantiate( Object original ) {
-            GameObject go = original as GameObject ?? ( (Component)original ).gameObject;
-            return Host.Instantiate( original, go.transform.position );
-        }
-
         /// <summary>The object goes at the end of the frame.</summary>
         public static void Destroy( Object obj ) {
             if ( !IsNull( obj ) ) { Host.QueueDestroy( obj ); }
@@ -69,7 +64,6 @@ namespace UnityEngine {
         Transform transformValue;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this( "New Game Object" ) { }
 
@@ -180,7 +174,6 @@ namespace UnityEngine {
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent( Type type ) { return owner.GetComponent( type ); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>( bool includeInactive ) { return owner.GetComponentsInChildren<T>( includeInactive ); }
@@ -189,7 +182,7 @@ namespace UnityEngine {
     /// <summary>
     /// The world position is the parent's plus the local one; rotation and scale do not move children.
     /// </summary>
-    public class Transform : Component, IEnumerable {
+    public class Transform : Component {
         Transform parentValue;
         readonly List<Transform> children = new List<Transform>();
 
@@ -235,8 +228,6 @@ namespace UnityEngine {
             children.AddRange( old.children );
             foreach ( Transform child in children ) { child.parentValue = this; }
         }
-
-        public IEnumerator GetEnumerator() { return new List<Transform>( children ).GetEnumerator(); }
     }
 
     public class RectTransform : Transform { }
@@ -254,8 +245,6 @@ namespace UnityEngine {
                 Host.UpdateState( this );
             }
         }
-
-        public bool isActiveAndEnabled { get { return enableSent; } }
     }
 
     public class Coroutine {
@@ -273,11 +262,7 @@ namespace UnityEngine {
             return Host.StartCoroutine( this, methodName, (IEnumerator)method.Invoke( this, null ) );
         }
 
-        public Coroutine StartCoroutine( IEnumerator routine ) { return Host.StartCoroutine( this, null, routine ); }
-
         public void StopCoroutine( string methodName ) { Host.StopCoroutines( this, methodName ); }
-
-        public void StopAllCoroutines() { Host.StopCoroutines( this, null ); }
 
         public static void print( object message ) { Debug.Log( message ); }
     }
