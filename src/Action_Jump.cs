@@ -23,6 +23,7 @@ public class Action_Jump : IAction
 		// info must be a boxed Vector2, or the cast throws.
 		Vector2 pos = (Vector2)info;
 		GameEngine.actors.MoveActorTo (actor, pos);
+		actor.stats.mana.Modify (-manaCost);
 	}
 	
 	public override string  GetDescription()

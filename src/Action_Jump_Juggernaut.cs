@@ -20,7 +20,7 @@ public class Action_Jump_Juggernaut : IAction
 	}
 
 	/// <summary>
-	/// Starts the cooldown even when no enemy is in range.
+	/// Starts the cooldown and takes the mana even when no enemy is in range.
 	/// </summary>
 	public override void Perform(Actor actor, object info)
 	{
@@ -38,6 +38,7 @@ public class Action_Jump_Juggernaut : IAction
 				CombatSystem.Perform(actor, enemies[index], actor.GetTotalStat(), CombatSystem.ActionType.MeleeAttack, -damageModifier);
 			}
 		}
+		actor.stats.mana.Modify (-manaCost);
 	}
 
 	public override string  GetDescription()

@@ -19,7 +19,7 @@ public class Action_Sear : IAction
 	}
 	
 	/// <summary>
-	/// Starts the cooldown but never takes mana.
+	/// Starts the cooldown and takes the mana.
 	/// </summary>
 	public override void Perform(Actor actor, object info)
 	{
@@ -45,6 +45,7 @@ public class Action_Sear : IAction
 			mod.stats.damagePoison.max = burningDamage / 7f;
 			target.AddModifier(mod);
 		}
+		actor.stats.mana.Modify (-manaCost);
 	}
 
 	public override string GetDescription()

@@ -40,6 +40,7 @@ public class Action_Smash : IAction
 
 		// The hit lands after the push, wherever the target ends up.
 		CombatSystem.Perform (actor, target, actor.GetTotalStat(), CombatSystem.ActionType.MeleeAttack, increasedDamageByPercent);
+		actor.stats.mana.Modify (-manaCost);
 	}
 
 	public override string GetDescription()

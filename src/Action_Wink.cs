@@ -25,6 +25,7 @@ public class Action_Wink : IAction {
 		base.Perform (actor, info);
 		Actor target = (Actor)info;
 		Debug.Log ("Winking at " + target + " :3");
+		actor.stats.mana.Modify (-manaCost);
 
 	}
 

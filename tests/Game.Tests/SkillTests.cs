@@ -70,6 +70,18 @@ public class SkillTests
     }
 
     [Fact]
+    public void JumpAndJuggernautTakeTheirManaCost()
+    {
+        game.NewGame(SEED);
+        game.Type("click Skill2");
+        string jump = game.Type("mouse 7 9");
+        Assert.Equal(new Vector3(7, 9, 0), GameEngine.mainActor.transform.position);
+        // 65 - 5 and the 1.05 regained at the turn end.
+        Assert.Contains("MP: 61/65", jump);
+        Assert.Contains("MP: 52/65", game.Type("click Skill3"));
+    }
+
+    [Fact]
     public void BurningEuphoriaEndsAfterItsDuration()
     {
         game.NewGame(SEED);
