@@ -16,8 +16,9 @@ public class Action_BattyBite : IAction
     {
         Perform();
         // Marks the bite active so the actor forwards melee events to it. The turn-end hook clears
-        // the flag again.
+        // the flag again. A miss or dodge calls no hook, so the last hit's life steal is dropped.
         isActive = true;
+        stats.lifeToGainThisTurn.SetCurrent(0);
 
         Console.instance.WriteLine(actor.Name + " uses " + Name + "!");
 

@@ -63,7 +63,6 @@ public class CombatSystem
         CombatInfo combatInfo = new CombatInfo();
 
         attackingStat.Set(attStat);
-        attackingStat.Pack();
 
         Stat defStat = defender.GetTotalStat();
 
@@ -72,11 +71,11 @@ public class CombatSystem
 		// Hooks run before the rolls and may adjust attackingStat and defStat through ref.
 		if(atype == ActionType.MeleeAttack)  {
 			attacker.OnMeleeAttackStart(attacker, defender, ref attackingStat, ref defStat);
-			defender.OnMeleeDefendStart(attacker, attacker, ref attackingStat, ref defStat);
+			defender.OnMeleeDefendStart(defender, attacker, ref attackingStat, ref defStat);
 		}
 		if(atype == ActionType.Spell)  {
 			attacker.OnSpellAttackStart(attacker, defender, ref attackingStat, ref defStat);
-			defender.OnSpellDefendStart(attacker, attacker, ref attackingStat, ref defStat);
+			defender.OnSpellDefendStart(defender, attacker, ref attackingStat, ref defStat);
 		}
 
 		// 0: melee, 1: range, 2: spell, 3: condition
@@ -154,12 +153,12 @@ public class CombatSystem
         if (atype == ActionType.MeleeAttack)
         {
 			attacker.OnMeleeAttackAfter(attacker, defender, ref attackingStat, ref defStat, ref combatInfo);
-			defender.OnMeleeDefendAfter(attacker, attacker, ref attackingStat, ref defStat, ref combatInfo);
+			defender.OnMeleeDefendAfter(defender, attacker, ref attackingStat, ref defStat, ref combatInfo);
         }
         if (atype == ActionType.Spell)
         {
             attacker.OnSpellAttackAfter(attacker, defender, ref attackingStat, ref defStat, ref combatInfo);
-			defender.OnSpellDefendAfter(attacker, attacker, ref attackingStat, ref defStat, ref combatInfo);
+			defender.OnSpellDefendAfter(defender, attacker, ref attackingStat, ref defStat, ref combatInfo);
         }
 
         //check for burn

@@ -112,6 +112,47 @@ public class CombatTests
     }
 
     [Fact]
+    public void StrengthAddsItsDamageBonusOnce()
+    {
+        game.NewGame(SEED);
+        Actor dummy = Spawn("Dummy", RIGHT);
+        Player.stats.accuracy.current = 100;
+        Player.stats.criticalChance.current = 0;
+        Player.inventory.UnEquipItem(Player.inventory.GetAllEquippedItems()[0]);
+        Player.stats.damagePhysical.min = Player.stats.damagePhysical.max = 10;
+        game.Type("D");
+        // Strength 5 adds 5 percent.
+        Assert.Equal(30 - 10.5f, dummy.stats.life.Current, 3);
+    }
+
+    [Fact]
+    public void BattyBiteStealsLifeOnlyOnAHit()
+    {
+        game.NewGame(SEED);
+        Player.stats.dexterity.current = 0;
+        Actor batty = Spawn("Batty", RIGHT);
+        batty.stats.life.Modify(-15);
+        batty.stats.accuracy.current = 100;
+        for (int turn = 0; turn < 5; turn++)
+        {
+            game.Type("Space");
+        }
+        // A bite has hit and stolen life.
+        float life = batty.stats.life.Current;
+        Assert.True(life > 5);
+
+        // Every later blow misses, so the bites that follow steal nothing.
+        batty.stats.accuracy.current = 0;
+        string output = string.Empty;
+        for (int turn = 0; turn < 12; turn++)
+        {
+            output += game.Type("Space");
+        }
+        Assert.Contains("Batty uses Bite!\n  Batty missed!", output);
+        Assert.Equal(life, batty.stats.life.Current);
+    }
+
+    [Fact]
     public void MonstersThatSeeThePlayerComeAndAttackAndTheDummyDoesNothing()
     {
         // Each stands at the edge of its light radius; the player dodges every blow.
