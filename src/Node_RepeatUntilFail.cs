@@ -8,21 +8,18 @@ public class Node_RepeatUntilFail : Node_Decorator
 	}
 
 	/// <summary>
-	/// Ticks the child again and again within this one call; a child that never fails hangs the
-	/// game.
+	/// Ticks the child once: a node has no running state, so the repeat is the tree's next tick.
+	/// Succeeds once the child fails, and fails until then.
 	/// </summary>
 	public override NodeState Tick()
 	{
-		while(true)
-		{
-			child.Init();
+		child.Init();
 		
-			NodeState state = child.Tick();
-			if (state == NodeState.Failure)
-			{
-				break;
-			}
+		NodeState state = child.Tick();
+		if (state == NodeState.Failure)
+		{
+			return NodeState.Success;
 		}
-		return NodeState.Success;
+		return NodeState.Failure;
 	}
 }

@@ -8,21 +8,18 @@ public class Node_RepeatUntilSuccess : Node_Decorator
 	}
 
 	/// <summary>
-	/// Ticks the child again and again within this one call; a child that never succeeds hangs the
-	/// game.
+	/// Ticks the child once: a node has no running state and input cannot change within one call,
+	/// so the repeat is the tree's next tick. Fails until the child succeeds.
 	/// </summary>
 	public override NodeState Tick()
 	{
-		while(true)
+		child.Init();
+		
+		NodeState state = child.Tick();
+		if (state == NodeState.Success)
 		{
-			child.Init();
-			
-			NodeState state = child.Tick();
-			if (state == NodeState.Success)
-			{
-				break;
-			}
+			return NodeState.Success;
 		}
-		return NodeState.Success;
+		return NodeState.Failure;
 	}
 }
