@@ -527,12 +527,16 @@ public class GameEngine : MonoBehaviour {
 
 
     /// <summary>
-    /// Clears mainActor before deregistering, then resets the level counter and the turn in
-    /// progress, so the next CreateNextLevel starts from level 0 with a fresh turn.
+    /// Clears mainActor before deregistering every actor, those that traverse levels too, then
+    /// resets the level counter and the turn in progress, so the next CreateNextLevel starts from
+    /// level 0 with a fresh turn.
     /// </summary>
     public static void OnPlayerDeath() {
         UI.TurnOff();
         mainActor = null;
+        for ( int i = 0 ; i < registeredActors.Count ; i++ ) {
+            registeredActors[ i ].canTraverseLevels = false;
+        }
         registration.DeRegisterAllActors();
 
         if ( tileMap != null ) {
