@@ -11,7 +11,7 @@ public class Action_BurningEuphoria : IAction
 	public Action_BurningEuphoria()
 	{
 		isActive = true;
-		Name = "Condition_Burned";
+		Name = "Condition_Euphoric";
 	}
 
 	public override bool CanPerform(Actor actor, object info)

@@ -6,7 +6,7 @@ public class Action_FireDamageByFireHands : IAction
 	public Action_FireDamageByFireHands()
 	{
 		isActive = true;
-		Name = "Condition_Poisoned";
+		Name = "Condition_FireHands";
 	}
 	
 	public override bool CanPerform(Actor actor, object info)
@@ -21,7 +21,7 @@ public class Action_FireDamageByFireHands : IAction
 	
 	public override string GetDescription()
 	{
-		return "You are poisoned!";
+		return "Your hands are on fire!";
 	}
 	
 	/// <summary>

@@ -5,7 +5,7 @@ public class Action_SpeedIncrease : IAction
     public Action_SpeedIncrease()
     {
         isActive = true;
-        Name = "Condition_Burned";
+        Name = "Condition_Fast";
     }
 
     /// <summary>

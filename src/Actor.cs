@@ -103,9 +103,9 @@ public class Actor : MonoBehaviour, ICombatEvents
 
     public void SetLevel(int level)
     {
-        // The difference is absolute, so lowering the level also raises life. Example: going from
-        // level 2 to 5 changes life by 90 percent.
-        int levelDiff = Mathf.Abs(level - experience.level);
+        // Raising the level raises life and lowering it lowers life. Example: going from level 2 to
+        // 5 changes life by 90 percent, and from 5 to 2 by -90 percent.
+        int levelDiff = level - experience.level;
         // A target level of zero never scales anything.
         if (level == 0 || levelDiff == 0)
         {

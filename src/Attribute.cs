@@ -85,7 +85,7 @@ public class Attribute
 
     public bool CurrentReachedMin()
     {
-        return this.CurrentValue == this.min;
+        return this.CurrentValue == this.MinValue;
     }
 
     public bool ReachedMax()
