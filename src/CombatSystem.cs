@@ -326,8 +326,9 @@ public class CombatSystem
         if (defender.stats.life.ReachedMin())
         {
             attacker.OnKill(attacker, defender);
-            // experienceMod is a percent: 100 gives the full yield.
-            float expYield = defender.stats.expYield.CurrentValue * (attStat.experienceMod.CurrentValue / 100);
+            // experienceMod is a percent: 100 gives the full yield. It is read from the actor that
+            // gains the experience, as a spell's own stats carry none.
+            float expYield = defender.stats.expYield.CurrentValue * (attacker.GetParent().GetTotalStat().experienceMod.CurrentValue / 100);
             Console.instance.WriteLine(defender.Name + " was killed.");
 
             int levelsGained = attacker.GetParent().experience.AddExperience(expYield);

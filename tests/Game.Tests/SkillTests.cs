@@ -133,6 +133,23 @@ public class SkillTests
     }
 
     [Fact]
+    public void AKillBySearGivesExperience()
+    {
+        game.NewGame(SEED);
+        Actor dummy = Spawn("Dummy", 9, 6);
+        dummy.stats.life.Modify(-10);
+        game.Type("click Skill4");
+        game.Type("mouse 9 6");
+        for (int turn = 0; turn < 3; turn++)
+        {
+            game.Type("Space");
+        }
+        game.Type("click Skill4");
+        Assert.Contains("Dummy was killed.", game.Type("mouse 9 6"));
+        Assert.Equal(5, GameEngine.mainActor.experience.exp);
+    }
+
+    [Fact]
     public void ModifierEndingOnTheSameTurnAsAnotherKeepsItsDuration()
     {
         game.NewGame(SEED);
