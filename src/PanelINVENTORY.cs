@@ -312,6 +312,10 @@ public class PanelINVENTORY : MonoBehaviour {
         {
             ShowButtons();
         }
+        else
+        {
+            HideButtons();
+        }
 
     }
 
