@@ -101,7 +101,7 @@ public class ItemSystem : MonoBehaviour {
 
 	private Item GetRandomItemFromBuffer(List<Item> buffer){
 
-		if( buffer == null ){
+		if( buffer == null || buffer.Count == 0 ){
 			return null;
 		}
 

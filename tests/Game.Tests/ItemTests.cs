@@ -81,6 +81,12 @@ public class ItemTests
         Assert.Contains("Dummy was killed.", output);
         Assert.Equal(carried, GameEngine.tileMap.GetItemsAt(tile));
         Assert.Equal(carried[0].GetComponent<SpriteRenderer>().sprite.name[0], Cell(output, tile));
+
+        // A pick from levels that no item has drops nothing.
+        TreasureClass treasure = SpawnMonster("Dummy", tile + Vector3.up, false).GetComponent<TreasureClass>();
+        treasure.chanceOfNoDrop = new int[] { 0 };
+        treasure.minItemLevel = treasure.maxItemLevel = new int[] { 9 };
+        Assert.Empty(GameEngine.itemSystem.PerformItemDrops(GameEngine.mainActor, treasure.GetComponent<Actor>()));
         Assert.Equal(0, Host.Exceptions);
     }
 
@@ -134,6 +140,7 @@ public class ItemTests
 
         // Short of strength, the axe can only be read.
         Assert.Contains("Item1: Dagger [E]\nItem2: Battle Axe\n", game.Type("click MainHand"));
+        game.Type("click Item1");
         Assert.Contains("Requires Strength: 8", game.Type("click Item2"));
         Assert.Contains("No active, interactable button named Equip.", game.Type("click Equip"));
 
