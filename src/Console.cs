@@ -32,7 +32,9 @@ public class Console : MonoBehaviour {
 
     public void WriteLine( string line ) {
         // Restarts the fade timer so each new line gets the full delay. Stopping by name only
-        // works because the coroutine was started by its name string.
+        // works because the coroutine was started by its name string. A Hide before this line is
+        // spent, so the new line shows and fades.
+        turnOff = false;
         StopCoroutine( "StartTimer" );
         StartCoroutine( "StartTimer" );
         AddToBuffer( line + "\n" );
@@ -58,8 +60,7 @@ public class Console : MonoBehaviour {
     }
 
     /// <summary>
-    /// Makes the running timer hide the label on its next frame. If no timer is running, the flag
-    /// stays set until the next WriteLine, which then hides the label on its first frame.
+    /// Makes the running timer hide the label on its next frame. The next WriteLine clears the flag.
     /// </summary>
     public void Hide() {
         turnOff = true;

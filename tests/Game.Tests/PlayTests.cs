@@ -64,5 +64,14 @@ public class PlayTests
             game.Type("");
         }
         Assert.False(Console.instance.label.gameObject.activeInHierarchy);
+
+        // A line written after a Hide shows, then fades as well.
+        Console.instance.Hide();
+        Console.instance.WriteLine("line 9");
+        for (int i = 0; i < 7; i++)
+        {
+            game.Type("");
+        }
+        Assert.False(Console.instance.label.gameObject.activeInHierarchy);
     }
 }
