@@ -62,6 +62,11 @@ public class PanelSKILLS : MonoBehaviour {
             }               
         }
 
+        if (action == null)
+        {
+            return;
+        }
+
         text_name.text = action.Name;
         text_description.text = action.GetDescription();
 
