@@ -20,11 +20,11 @@ public class SpriteSet : MonoBehaviour {
 	{
 		// hash all the world tiles
 		for (int i=0; i < sprites.Count; i++) {
-			sp.Add (sprites[i].name, sprites[i]);
+			sp[sprites[i].name] = sprites[i];
 		}
 		// hash all the items
 		for (int i=0; i < items.Count; i++) {
-			sp.Add (items[i].name, items[i]);
+			sp[items[i].name] = items[i];
 		}
 	}
 
