@@ -64,11 +64,14 @@ public class Bestiary : MonoBehaviour
         }
 
         ActorInfo actor;
-        // Rerolls until it draws an entry with spawns left. If every entry has run out, this loop
-        // never returns.
+        // Rerolls until it draws an entry with spawns left; a drawn entry is not drawn again, so
+        // when every entry has run out the roll gives -1 and null is returned.
         while (true)
         {
-            actor = actorList[chance.Roll()];
+            int roll = chance.Roll();
+            if (roll == -1)
+                return null;
+            actor = actorList[roll];
             if (actor.m_count <= 0)
             {
                 // Actor has run out of spawns, re-roll

@@ -122,6 +122,9 @@ public class CaveGenerator
                 continue;
 
             Bestiary.ActorInfo enemyInfo = settings.bestiary.GetRandomActor();
+            // Every entry has run out of spawns, so no more enemies are placed.
+            if (enemyInfo == null)
+                break;
             enemyInfo.position = position;
             GameEngine.spawner.SpawnActor(enemyInfo, false);
 

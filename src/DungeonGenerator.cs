@@ -238,6 +238,9 @@ public class DungeonGenerator
                 continue;
 
             Bestiary.ActorInfo enemyInfo = settings.bestiary.GetRandomActor();
+            // Every entry has run out of spawns, so no more enemies are placed.
+            if (enemyInfo == null)
+                break;
             enemyInfo.position = position;
             GameEngine.spawner.SpawnActor(enemyInfo, false);
 

@@ -54,4 +54,18 @@ public class ExitTests
         Assert.Equal(1, ProcedularGenerator.CURRENT_LEVEL);
         Assert.Equal(0, Host.Exceptions);
     }
+
+    [Fact]
+    public void ALevelWhoseBestiaryIsSpentIsStillBuilt()
+    {
+        game.NewGame(5);
+        Bestiary bestiary = GameObject.FindWithTag("Bestiary2").GetComponent<Bestiary>();
+        for (int i = 0; i < 8; i++)
+            bestiary.GetRandomActor();
+        int exceptions = Host.Exceptions;
+        string output = StandOnExitAndPressSpace(game);
+        Assert.Equal(2, ProcedularGenerator.CURRENT_LEVEL);
+        Assert.Contains("As you climb down the ladder", output);
+        Assert.Equal(exceptions, Host.Exceptions);
+    }
 }
