@@ -75,6 +75,13 @@ public class PathFindBool : MonoBehaviour
         Node startNode = grid[x1, y1];
         Node goalNode = grid[x2, y2];
 
+        // Same cell: returns at once with isPathToSamePosition set, without searching.
+        if (startNode == goalNode)
+        {
+            goalNode.Reset();
+            return new Path(goalNode, goalNode.walkable, true);
+        }
+
         openList.Add(startNode);
         // A duplicate Add throws and is ignored; the dictionary only records membership.
         try

@@ -72,11 +72,13 @@ public class PathFindDungeonDigger : MonoBehaviour
         Node startNode = grid[x1, y1];
         Node goalNode = grid[x2, y2];
 
-        // Start equals goal: returns before any search state is built.
-        if (start == goal)
+        // Start equals goal: returns before any search state is built, with the goal's parent from
+        // an earlier search cleared.
+        if (startNode == goalNode)
         {
             print("Same shit");
-            return new Path(goalNode, goalNode.walkable);
+            goalNode.Reset();
+            return new Path(goalNode, goalNode.walkable, true);
         }
 
         openList.Add(startNode);

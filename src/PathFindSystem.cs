@@ -108,9 +108,11 @@ public class PathFindSystem : MonoBehaviour
         Node startNode = grid[x1, y1];
         Node goalNode = grid[x2, y2];
 
-        // Same cell: returns at once with isPathToSamePosition set, without searching.
-        if (start == goal)
+        // Same cell: returns at once with isPathToSamePosition set, without searching. The goal's
+        // parent from an earlier search is cleared, so the path has no steps.
+        if (startNode == goalNode)
         {
+            goalNode.Reset();
             return new Path(goalNode, true, true);
         }
 

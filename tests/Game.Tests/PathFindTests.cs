@@ -1,8 +1,16 @@
 using UnityEngine;
 using Xunit;
 
+[Collection("game")]
 public class PathFindTests
 {
+    GameFixture game;
+
+    public PathFindTests(GameFixture game)
+    {
+        this.game = game;
+    }
+
     // true marks a blocked cell; the map is indexed [x, y].
     static bool[,] Map(params string[] rows)
     {
@@ -55,5 +63,21 @@ public class PathFindTests
 
         Path blocked = PathFindBool.FindPath(new Vector2(0, 0), new Vector2(3, 2));
         Assert.False(blocked.isGoalWalkable);
+    }
+
+    [Fact]
+    public void PathFromACellToItselfHasNoSteps()
+    {
+        PathFindDungeonDigger.Init();
+        PathFindDungeonDigger.InitializeGrid(Map("....."));
+        PathFindDungeonDigger.FindPath(new Vector2(0, 0), new Vector2(4, 0));
+        Path again = PathFindDungeonDigger.FindPath(new Vector2(4, 0), new Vector2(4, 0));
+        Assert.True(again.isPathToSamePosition);
+        Assert.Equal(0, again.GetDistance());
+
+        game.NewGame(5);
+        Path inCell = PathFindSystem.FindPath(new Vector2(7.2f, 6.3f), new Vector2(7.6f, 6.1f));
+        Assert.True(inCell.isPathToSamePosition);
+        Assert.Equal(0, inCell.GetDistance());
     }
 }
