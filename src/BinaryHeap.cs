@@ -69,6 +69,24 @@ public class BinaryHeap<T>
         return first;
     }
 
+    /// <summary>
+    /// Sifts an item already in the heap up after the value it is ordered by fell.
+    /// </summary>
+    public void Update(T item)
+    {
+        int i = items.IndexOf(item);
+        while (i > 0)
+        {
+            int parent = (i - 1) / 2;
+            if (comparison(items[i], items[parent]) >= 0)
+            {
+                break;
+            }
+            Swap(i, parent);
+            i = parent;
+        }
+    }
+
     public void Clear()
     {
         items.Clear();

@@ -165,13 +165,15 @@ public class PathFindDungeonDigger : MonoBehaviour
                 }
                 else
                 {
-                    // Already open: re-parent when arriving through node gives a lower F.
+                    // Already open: re-parent when arriving through node gives a lower F, and lift
+                    // it in the open heap to match.
                     float g = node.g + cost;
 
                     if (g + neighbour.h < neighbour.F)
                     {
                         neighbour.g = g;
                         neighbour.parent = node;
+                        openList.Update(neighbour);
                     }
                 }
             }

@@ -66,6 +66,21 @@ public class PathFindTests
     }
 
     [Fact]
+    public void DiggerTakesACheaperRouteFoundAfterADearerOne()
+    {
+        PathFindDungeonDigger.Init();
+        PathFindDungeonDigger.InitializeGrid(Map(
+            "....#",
+            ".##.#",
+            ".##..",
+            "#.##."));
+
+        // Round the top (5 open steps) beats digging through (1,1) and (2,1) (3 + 3 + 1).
+        Path path = PathFindDungeonDigger.FindPath(new Vector2(0, 1), new Vector2(3, 1));
+        Assert.Equal(5, path.GetDistance());
+    }
+
+    [Fact]
     public void PathFromACellToItselfHasNoSteps()
     {
         PathFindDungeonDigger.Init();
