@@ -39,7 +39,7 @@ public class Node : IComparable<Node>
     }
 
     /// <summary>
-    /// Equality depends on coordinates alone; g, h and parent are ignored.
+    /// Equality and the hash depend on coordinates alone; g, h and parent are ignored.
     /// </summary>
     public override bool Equals(object obj)
     {
@@ -52,7 +52,7 @@ public class Node : IComparable<Node>
 
     public override int GetHashCode()
     {
-        return x ^ y ^ h;
+        return x ^ y;
     }
 
     public int x, y;
