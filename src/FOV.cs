@@ -14,7 +14,7 @@ public class FOV
 		Vector2 from, Vector2 to,
 		bool allowOnActor, bool allowBehindActor, bool allowBehindSolidGeography)
 	{
-		lastAdded = Vector2.zero;
+		lastAdded = from;
 		visited.Clear();
 
 		GetNodesInLine(from, to);
@@ -23,8 +23,8 @@ public class FOV
 		
 		bool foundActor = false;
 		bool foundMapSolid = false;
-		// The destination is the last distinct cell reached, which rounding can stop short of when
-		// the target lies beyond twenty steps.
+		// The destination is the last distinct cell reached: the target, or the start itself when
+		// the two are the same cell.
 		bool destinationHasActor = map[x, y].IsActorOnNode();
 		bool destinationSolid = map[x, y].IsGeometrySolid();
 		int nodesWithActors = 0;
@@ -67,10 +67,10 @@ public class FOV
 	{
 		Vector2 v = to - from;
 
-		// One step is 0.05 so there is 20 checks across the trajectory (at a maximum), if the length is less
-		// than that, it will check fewer nodes, but still makes 20 checks
+		// One step is 0.05, so 21 checks run from the start to the target (the float sum ends just
+		// above 1, on the target); a shorter line visits fewer nodes, but still makes 21 checks
 		for (float x = 0f;
-			x < 1;
+			x < 1.05f;
 			x += 0.05f)
 		{
 			Vector2 scaled = v * x;
@@ -81,7 +81,7 @@ public class FOV
 			Vector2 node = new Vector2(nodeX, nodeY);
 		
 			// The start cell is never added, so it never blocks its own line; a zero-length line
-			// adds nothing and lastAdded stays at the origin.
+			// adds nothing and lastAdded stays at the start.
 			if (from == node || visited.ContainsKey(node))
 				continue;
 

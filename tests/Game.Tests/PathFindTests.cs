@@ -81,6 +81,22 @@ public class PathFindTests
     }
 
     [Fact]
+    public void SightElevenCellsAlongARowEndsOnTheTarget()
+    {
+        game.NewGame(5);
+        TileMap map = GameEngine.tileMap;
+        for (int y = 0; y < map.height; y++)
+            for (int x = 0; x + 11 < map.width; x++)
+                if (map.IsTileWalkable(x + 10, y) && !map.GetGeometryAt(x + 11, y).isWalkable)
+                {
+                    // The wall at the target ends the sight, not the open cell before it.
+                    Assert.False(GameEngine.HasFOV(new Vector2(x, y), new Vector2(x + 11, y), true, true, true));
+                    return;
+                }
+        Assert.Fail("no wall found");
+    }
+
+    [Fact]
     public void PathFromACellToItselfHasNoSteps()
     {
         PathFindDungeonDigger.Init();
