@@ -300,11 +300,11 @@ public class TileMap {
 		int x = (int)center.x;
 		int y = (int)center.y;
 		
-		// Offsets go from -r to r in unit steps and the centre is skipped. With r = 1.5, offsets
-		// run -1.5, -0.5, 0.5, 1.5, so the positions are not on whole cells.
-		for (float cX = -r; cX <= r; cX++)
+		// Offsets go in unit steps over the whole numbers from -r to r and the centre is skipped.
+		// With r = 1.5, offsets run -1, 0, 1.
+		for (float cX = -(int)r; cX <= r; cX++)
 		{
-			for (float cY = -r; cY <= r; cY++)
+			for (float cY = -(int)r; cY <= r; cY++)
 			{
 				if (cX == 0 && cY == 0) // self
 					continue;

@@ -97,6 +97,15 @@ public class PathFindTests
     }
 
     [Fact]
+    public void ACircleOfFractionalRadiusHoldsWholeCells()
+    {
+        game.NewGame(5);
+        var cells = GameEngine.tileMap.GetPositionsWithinCircle(new Vector2(7, 6), 1.5f);
+        Assert.Equal(8, cells.Count);
+        Assert.Contains(new Vector2(8, 6), cells);
+    }
+
+    [Fact]
     public void PathFromACellToItselfHasNoSteps()
     {
         PathFindDungeonDigger.Init();
