@@ -103,7 +103,7 @@ public class Bestiary : MonoBehaviour
     /// <summary>
     /// Field-by-field copy; changing the result leaves the bestiary's entry untouched.
     /// </summary>
-    ActorInfo Copy(ActorInfo b)
+    public ActorInfo Copy(ActorInfo b)
     {
         ActorInfo info = new ActorInfo()
         {

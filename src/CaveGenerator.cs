@@ -94,9 +94,9 @@ public class CaveGenerator
         {
             for (int y = 0; y < flats.GetLength(1); y++)
             {
-                // Random.Range(0, 100) gives 0 to 99, and <= makes the chance one point higher
-                // than set: a chance of 10 matches 11 values, which is 11%.
-                flats[x, y] = !map[x, y] && UnityEngine.Random.Range(0, 100) <= settings.miscellaneousFlatChance;
+                // Random.Range(0, 100) gives 0 to 99, so a chance of 10 matches 10 values, which
+                // is 10%.
+                flats[x, y] = !map[x, y] && UnityEngine.Random.Range(0, 100) < settings.miscellaneousFlatChance;
             }
         }
         return flats;
@@ -133,10 +133,12 @@ public class CaveGenerator
             count++;
         }
 
-        if (settings.bestiary.bossList.Count > 0)
+        if (settings.bestiary.bossList.Count > 0 && settings.bestiary.bossList[0].m_count > 0)
         {
-            // Only the first boss in the list is spawned, and it stands on the exit tile.
-            Bestiary.ActorInfo bossInfo = settings.bestiary.bossList[0];
+            // Only the first boss in the list is spawned, while it has spawns left, and it stands
+            // on the exit tile. A copy is placed, so the bestiary's entry takes no position.
+            settings.bestiary.bossList[0].m_count--;
+            Bestiary.ActorInfo bossInfo = settings.bestiary.Copy(settings.bestiary.bossList[0]);
             bossInfo.position = endPosition;
             GameEngine.spawner.SpawnActor(bossInfo, false);
             map[(int)endPosition.x, (int)endPosition.y] = true;

@@ -93,9 +93,8 @@ public class DungeonGenerator
         {
             for (int y = 0; y < flats.GetLength(1); y++)
             {
-                // Same inclusive test as the cave: a chance of 10 accepts rolls 0 to 10, which is
-                // 11%.
-                flats[x, y] = !map[x, y] && settings.miscellaneousFlatChance >= UnityEngine.Random.Range(0, 100);
+                // Same test as the cave: a chance of 10 accepts rolls 0 to 9, which is 10%.
+                flats[x, y] = !map[x, y] && settings.miscellaneousFlatChance > UnityEngine.Random.Range(0, 100);
             }
         }
         return flats;
