@@ -108,9 +108,11 @@ public class PathFindSystem : MonoBehaviour
         Node startNode = grid[x1, y1];
         Node goalNode = grid[x2, y2];
 
-        // Same cell: returns at once with isPathToSamePosition set, without searching.
-        if (start == goal)
+        // Same cell: returns at once with isPathToSamePosition set, without searching. The goal's
+        // parent from an earlier search is cleared, so the path has no steps.
+        if (startNode == goalNode)
         {
+            goalNode.Reset();
             return new Path(goalNode, true, true);
         }
 
@@ -200,13 +202,15 @@ public class PathFindSystem : MonoBehaviour
                 }
                 else
                 {
-                    // Already open: re-parent when arriving through node gives a lower F.
+                    // Already open: re-parent when arriving through node gives a lower F, and lift
+                    // it in the open heap to match.
                     float g = node.g + cost;
 
                     if (g + neighbour.h < neighbour.F)
                     {
                         neighbour.g = g;
                         neighbour.parent = node;
+                        openList.Update(neighbour);
                     }
                 }
             }
