@@ -21,19 +21,7 @@ public class BinaryHeap<T>
     public void Add(T item)
     {
         items.Add(item);
-
-        // Sift the new item up while it comes before its parent.
-        int i = items.Count - 1;
-        while (i > 0)
-        {
-            int parent = (i - 1) / 2;
-            if (comparison(items[i], items[parent]) >= 0)
-            {
-                break;
-            }
-            Swap(i, parent);
-            i = parent;
-        }
+        SiftUp(items.Count - 1);
     }
 
     public T Remove()
@@ -74,7 +62,19 @@ public class BinaryHeap<T>
     /// </summary>
     public void Update(T item)
     {
-        int i = items.IndexOf(item);
+        SiftUp(items.IndexOf(item));
+    }
+
+    public void Clear()
+    {
+        items.Clear();
+    }
+
+    /// <summary>
+    /// Sifts the item at i up while it comes before its parent.
+    /// </summary>
+    private void SiftUp(int i)
+    {
         while (i > 0)
         {
             int parent = (i - 1) / 2;
@@ -85,11 +85,6 @@ public class BinaryHeap<T>
             Swap(i, parent);
             i = parent;
         }
-    }
-
-    public void Clear()
-    {
-        items.Clear();
     }
 
     private void Swap(int a, int b)
