@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -100,7 +101,7 @@ public class PathFindTests
     public void ACircleOfFractionalRadiusHoldsWholeCells()
     {
         game.NewGame(5);
-        var cells = GameEngine.tileMap.GetPositionsWithinCircle(new Vector2(7, 6), 1.5f);
+        List<Vector2> cells = GameEngine.tileMap.GetPositionsWithinCircle(new Vector2(7, 6), 1.5f);
         Assert.Equal(8, cells.Count);
         Assert.Contains(new Vector2(8, 6), cells);
     }
