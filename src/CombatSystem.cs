@@ -215,14 +215,14 @@ public class CombatSystem
 
         Console.instance.WriteLine(text);
 
-        string stext = string.Empty;
+        string labelText = string.Empty;
         if (totalDamage > 0)
         {
-            if (isCrit == 1) stext += Constants.TEXT_ITEM_COLOR_LEGENDARY + "crit!\n";
-            if (isCrit == 0) stext += Constants.TEXT_COLOR_RED;
+            if (isCrit == 1) labelText += Constants.TEXT_ITEM_COLOR_LEGENDARY + "crit!\n";
+            if (isCrit == 0) labelText += Constants.TEXT_COLOR_RED;
             // The int cast truncates, so 12.7 shows as 12.
-            stext += ((int)totalDamage + Constants.TEXT_COLOR_END);
-            SetCombatLabel(stext, defender.transform.position);
+            labelText += ((int)totalDamage + Constants.TEXT_COLOR_END);
+            SetCombatLabel(labelText, defender.transform.position);
         }
 
         // Runs after logging, so the kill and level lines follow the hit line.
@@ -275,12 +275,12 @@ public class CombatSystem
 
         defender.stats.life.Modify(-totalDamage);
 
-        string stext = string.Empty;
+        string labelText = string.Empty;
         if (totalDamage > 0)
         {
-            stext += Constants.TEXT_COLOR_RED;
-            stext += (int)totalDamage;
-            SetCombatLabel(stext + Constants.TEXT_COLOR_END, defender.transform.position);
+            labelText += Constants.TEXT_COLOR_RED;
+            labelText += (int)totalDamage;
+            SetCombatLabel(labelText + Constants.TEXT_COLOR_END, defender.transform.position);
         }
 
         PerformExperienceAndLevelLogic(ref defender, ref attStat);
