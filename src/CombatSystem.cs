@@ -286,22 +286,22 @@ public class CombatSystem
         PerformExperienceAndLevelLogic(ref defender, ref attStat);
     }
 
-    private static bool DidBlock(ref Actor attacker, ref Actor defender, ref Stat attStat, ref ActionType atype)
+    private static bool DidBlock(ref Actor attacker, ref Actor defender, ref Stat defStat, ref ActionType atype)
     {
         // Range(0, 100) gives 0-99, and the check passes when chance - 1 >= roll. So chance 75
         // passes on rolls 0-74 (75%), 0 never passes and 100 always does. The same rule applies to
         // evade, hit and crit.
         int roll = UnityEngine.Random.Range(0, 100);
         int rule = -1;
-        rule += (int)attStat.blockChance.CurrentValue;
+        rule += (int)defStat.blockChance.CurrentValue;
         return (rule >= roll);
     }
 
-    private static bool DidEvade(ref Actor attacker, ref Actor defender, ref Stat attStat, ref ActionType atype)
+    private static bool DidEvade(ref Actor attacker, ref Actor defender, ref Stat defStat, ref ActionType atype)
     {
         int roll = UnityEngine.Random.Range(0, 100);
         int rule = -1;
-        rule += (int)attStat.evasion.CurrentValue;
+        rule += (int)defStat.evasion.CurrentValue;
         return (rule >= roll);
     }
 
