@@ -27,42 +27,42 @@ public class Node_FindTarget : Node_Leaf
 		if (collectedActors == null) return NodeState.Failure;
 
 		// Only actors passing the FOV test are kept as candidates.
-		List<Actor> fovPositions = new List<Actor>();
+		List<Actor> actorsInFov = new List<Actor>();
 
 		// cull positions that do not have Line of fov to grid position
 		for (int i = 0; i < collectedActors.Count; i++)
 		{
 			if (GameEngine.HasFOV(bt.owner.transform.position, collectedActors[i].transform.position, true, true, false))
-				fovPositions.Add(collectedActors[i]);
+				actorsInFov.Add(collectedActors[i]);
 		}
 
 		// if none found return failure
-		if (fovPositions.Count == 0)
+		if (actorsInFov.Count == 0)
 		{
 			return NodeState.Failure;
 		}
 
 		// from all remaining acotrs, get that that is cloest to the owner actor
 		float minDist = float.MaxValue;
-		Actor minDistId = null;
-		for (int i = 0; i < fovPositions.Count; i++)
+		Actor closestActor = null;
+		for (int i = 0; i < actorsInFov.Count; i++)
 		{
 			// Squared distance ranks the same as distance; offsets 3 and 4 give 25.
-			float tempDist = ((Vector2)(bt.owner.transform.position - fovPositions[i].transform.position)).sqrMagnitude;
+			float tempDist = ((Vector2)(bt.owner.transform.position - actorsInFov[i].transform.position)).sqrMagnitude;
 
 			if (tempDist < minDist)
 			{
 				minDist = tempDist;
-				minDistId = fovPositions[i];
+				closestActor = actorsInFov[i];
 
 			}
 		}
 
 		// set the cloest actor found
-		bt.data.Set(Constants.NodeVariables.ACTOR_TARGET, minDistId);
+		bt.data.Set(Constants.NodeVariables.ACTOR_TARGET, closestActor);
 		// Stored so Node_FindPathToLastSeenTargetPosition can chase after sight is lost.
 		bt.data.Set(Constants.NodeVariables.VECTOR_LAST_SEEN_TARGET_POSITION,
-			new Vector2(minDistId.transform.position.x, minDistId.transform.position.y));
+			new Vector2(closestActor.transform.position.x, closestActor.transform.position.y));
 
 		return NodeState.Success;
 	}

@@ -55,7 +55,7 @@ public class Node_GetClosestEnemyInCircle : Node_Leaf
 		float minDist = float.MaxValue;
 		// Stays null on an empty list, so the target may be cleared while this node still
 		// succeeds.
-		Actor minDistId = null;
+		Actor closestActor = null;
 		for (int i = 0; i < collectedActors.Count; i++)
 		{
 			float tempDist = ((Vector2)(bt.owner.transform.position - collectedActors[i].transform.position)).sqrMagnitude;
@@ -63,13 +63,13 @@ public class Node_GetClosestEnemyInCircle : Node_Leaf
 			if (tempDist < minDist)
 			{
 				minDist = tempDist;
-				minDistId = collectedActors[i];
+				closestActor = collectedActors[i];
 
 			}
 		}
 
 		// set the cloest actor found
-		bt.data.Set(Constants.NodeVariables.ACTOR_TARGET, minDistId);
+		bt.data.Set(Constants.NodeVariables.ACTOR_TARGET, closestActor);
 
 		return NodeState.Success;
 	}
