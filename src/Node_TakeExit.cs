@@ -20,9 +20,9 @@ public class Node_TakeExit : Node_Leaf
 			return NodeState.Success;
 		}
 
-		CaveSettings.ToNextLevel returnCaveSettings = bt.data.Get<CaveSettings.ToNextLevel>(Constants.NodeVariables.TO_NEXT_EXIT_TILE);
+		CaveSettings.ToNextLevel exit = bt.data.Get<CaveSettings.ToNextLevel>(Constants.NodeVariables.TO_NEXT_EXIT_TILE);
 		bt.computedAction = bt.owner.GetAction<Action_TakeExit>();
-		bt.computedInfo = returnCaveSettings;
+		bt.computedInfo = exit;
 		return NodeState.Success;
 	}
 }
