@@ -12,11 +12,11 @@ public class Node_IsDesiredActionSet : Node_Leaf
 
 	public override NodeState Tick ()
 	{
-		int actionId = UIGamePlayState.instance.lastChosenActionIndex;
+		int actionIndex = UIGamePlayState.instance.lastChosenActionIndex;
 
-		if(actionId != -1)
+		if(actionIndex != -1)
 		{
-			bt.data.Set(Constants.NodeVariables.ACTION_DESIRED_ACTION, bt.owner.GetAction(actionId));
+			bt.data.Set(Constants.NodeVariables.ACTION_DESIRED_ACTION, bt.owner.GetAction(actionIndex));
 			return NodeState.Success;
 		}
 		return NodeState.Failure;
