@@ -170,17 +170,17 @@ public class Actor : MonoBehaviour, ICombatEvents
 
     public Faction GetOpposingFaction()
     {
-        int f;
+        Faction f;
         if (faction == Faction.Friendly)
         {
-            f = (int)Faction.Hostile;
+            f = Faction.Hostile;
         }
         else
         {
-            f = (int)Faction.Friendly;
+            f = Faction.Friendly;
         }
 
-        return (Faction)f;
+        return f;
     }
 
     /// <summary>
