@@ -152,11 +152,11 @@ public class Actor : MonoBehaviour, ICombatEvents
 
         if (faction == Faction.Friendly)
         {
-            miniRend.color = new Color(0, 0, 0, 0);
+            miniRend.color = Constants.TRANSPARENT;
         }
         if (faction == Faction.Hostile)
         {
-            this.miniRend.color = new Color(0, 0, 0, 0);
+            this.miniRend.color = Constants.TRANSPARENT;
         }
         sprite.color = Constants.TRANSPARENT;
 
