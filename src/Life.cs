@@ -17,9 +17,9 @@ public class Life
         get { return (float)Math.Round(_max * _percentage / 100f); }
     }
 
-    public float Ratio { get { return (float)Current / Max; } }
+    public float Ratio { get { return Current / Max; } }
     public float Max { get { return (float)Math.Round(_max * (1f + _percentage / 100f)); } }
-    public float Current { get { return (float)_current + _MaxAdd; } }
+    public float Current { get { return _current + _MaxAdd; } }
 
     public void Set(float current, float max)
     {
