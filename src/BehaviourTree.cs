@@ -82,8 +82,7 @@ public class BehaviourTree
 		computedAction = null;
 		computedInfo = null;
 		rootNode.Init ();
-		NodeState status = rootNode.Tick ();
-		return status;
+		return rootNode.Tick ();
 	}
 
 	/// <summary>
@@ -96,7 +95,6 @@ public class BehaviourTree
 		computedAction = null;
 		computedInfo = null;
 		rootNode.Init ();
-		NodeState status = rootNode.Tick ();
-		return status;
+		return rootNode.Tick ();
 	}
 }
