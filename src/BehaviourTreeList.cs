@@ -226,9 +226,9 @@ public class BehaviourTreeList
 		not_found.AddChild(new Node_Perform_DoNothing()); // do nothing
 
 		// third path to it
-		INode ai = root.AddChild(new Node_Sequence());
-		ai.AddChild(new Node_FindPathToTarget(false));
-		ai.AddChild(new Node_TraversePath());
+		INode path_to_target = root.AddChild(new Node_Sequence());
+		path_to_target.AddChild(new Node_FindPathToTarget(false));
+		path_to_target.AddChild(new Node_TraversePath());
 
 		// fourth perform its action to that point
 		root.AddChild(new Node_AI_Man());
