@@ -15,7 +15,7 @@ public enum NodeState {
 public interface INode {
 
     /// <summary>
-    /// check BehaviourTreesManager.cs for how to use this.
+    /// BehaviourTree.SetRootNode calls this on the root, and each node passes it on to its children.
     /// </summary>
     /// <param name="bt"> BehaviourTree instance this node is in</param>
     void SetBT(BehaviourTree bt);
@@ -27,8 +27,8 @@ public interface INode {
     INode AddChild(INode node);
 
     /// <summary>
-    /// Initialize function. Often it's called in the Start() function
-    /// and it's used to store variables that need to be passed between node but later changed.
+    /// Initialize function. The parent node, or BehaviourTree.Perform for the root, calls it
+    /// right before each Tick.
     /// </summary>
     void Init();
 
