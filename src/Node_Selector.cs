@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public class Node_Selector : Node_Composite
 {
-	/// <summary>
-	/// Tries children in order and stops at the first success; an empty selector fails.
-	/// </summary>
 	public override void Init()
 	{
 	}
 
+	/// <summary>
+	/// Tries children in order and stops at the first success; an empty selector fails.
+	/// </summary>
 	public override NodeState Tick()
 	{
 		for (int i = 0; i < children.Count; ++i)

@@ -5,14 +5,14 @@ using UnityEngine;
 /// </summary>
 public class Node_Sequence : Node_Composite 
 {
-	/// <summary>
-	/// Runs children in order and stops at the first failure; an empty sequence succeeds.
-	/// </summary>
 	public override void Init()
 	{
 
 	}
 
+	/// <summary>
+	/// Runs children in order and stops at the first failure; an empty sequence succeeds.
+	/// </summary>
 	public override NodeState Tick()
 	{
 		for (int i = 0; i < children.Count; ++i)
