@@ -12,7 +12,7 @@ public class IAction : MonoBehaviour, IComparable<IAction>, ICombatEvents
 	public enum UseMode { Passive, Activated, Sustained }
 
 	[XmlElement("Name")]
-	public string Name; //This is the Class Name
+	public string Name; //The display name, as in "uses Bite!" or the skills screen
 
 	[XmlElement("level")]
 	public int level;
