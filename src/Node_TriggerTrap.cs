@@ -7,8 +7,8 @@ public class Node_TriggerTrap : Node_Leaf
 	public override NodeState Tick()
 	{
 		// Expects ACTOR_TRIGGERED_TRAP to be set by an earlier node; always succeeds.
-		Actor actor = bt.data.Get<Actor>(Constants.NodeVariables.ACTOR_TRIGGERED_TRAP);
-		actor.Trigger();
+		Actor trap = bt.data.Get<Actor>(Constants.NodeVariables.ACTOR_TRIGGERED_TRAP);
+		trap.Trigger();
 		return NodeState.Success;
 	}
 }
