@@ -12,8 +12,7 @@ public class Node_SetTargetFromProjectileStraightAction : Node_Leaf
 
 	public override NodeState Tick ()
 	{
-		Vector2 vector = bt.owner.GetAction<Action_Projectile_Straight>().targetPosition;
-		bt.data.Set(Constants.NodeVariables.VECTOR_TARGET, vector);
+		bt.data.Set(Constants.NodeVariables.VECTOR_TARGET, bt.owner.GetAction<Action_Projectile_Straight>().targetPosition);
 		return NodeState.Success;
 	}
 }
