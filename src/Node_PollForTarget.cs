@@ -16,23 +16,23 @@ public class Node_PollForTarget : Node_Leaf
 		// if none found leave early
 		Vector2 outPos = Constants.BAD_VECTOR;
 
-		Actor nearestActor = null;
+		Actor clickedActor = null;
 
 		if (Input.GetMouseButtonDown(0))
 		{
 			// if selection outside gameplay area leave early
 			if (!Utilities.ConvertedMousePosition(ref outPos)) return NodeState.Failure;
 
-			nearestActor = GameEngine.tileMap.GetActorAt((int)outPos.x, (int)outPos.y);
+			clickedActor = GameEngine.tileMap.GetActorAt((int)outPos.x, (int)outPos.y);
 		}
 
-		// No click this frame leaves nearestActor null; the owner cannot target itself.
-		if (nearestActor == null || nearestActor == bt.owner) return NodeState.Failure;
+		// No click this frame leaves clickedActor null; the owner cannot target itself.
+		if (clickedActor == null || clickedActor == bt.owner) return NodeState.Failure;
 
 		IAction action = bt.data.Get<IAction>(Constants.NodeVariables.ACTION_DESIRED_ACTION);
 
-		// if the nearest actor is within range
-		if (!Utilities.IsActorWithinRadius(bt.owner, nearestActor, action.range))
+		// if the clicked actor is within range
+		if (!Utilities.IsActorWithinRadius(bt.owner, clickedActor, action.range))
 			return NodeState.Failure;
 
 		// this part relies on the player walking - meaning it's position is always within the plusMap
@@ -45,7 +45,7 @@ public class Node_PollForTarget : Node_Leaf
 
 		// if the actor is valid - get it and return success
 		bt.data.Set(Constants.NodeVariables.VECTOR_POLLED_POSITION, outPos);
-		bt.data.Set(Constants.NodeVariables.ACTOR_TARGET, nearestActor);
+		bt.data.Set(Constants.NodeVariables.ACTOR_TARGET, clickedActor);
 		return NodeState.Success;
 	}
 }
