@@ -24,7 +24,7 @@ public class Node_PollForVector : Node_Leaf
 
 		IAction action = bt.data.Get<IAction>(Constants.NodeVariables.ACTION_DESIRED_ACTION);
 
-		// if the nearest actor is within range
+		// if the clicked tile is within range
 		if (!Utilities.IsActorWithinRadius(bt.owner, outPos, action.range))
 			return NodeState.Failure;
 
@@ -34,7 +34,7 @@ public class Node_PollForVector : Node_Leaf
 			return NodeState.Failure;
 		}
 		
-		// if the actor is valid - get it and return success
+		// if the tile is valid - store it and return success
 		bt.data.Set(Constants.NodeVariables.VECTOR_POLLED_POSITION, outPos);
 		return NodeState.Success;
 	}
