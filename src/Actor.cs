@@ -152,11 +152,11 @@ public class Actor : MonoBehaviour, ICombatEvents
 
         if (faction == Faction.Friendly)
         {
-            miniRend.color = new Color(0, 0, 0, 0);
+            miniRend.color = Constants.TRANSPARENT;
         }
         if (faction == Faction.Hostile)
         {
-            this.miniRend.color = new Color(0, 0, 0, 0);
+            this.miniRend.color = Constants.TRANSPARENT;
         }
         sprite.color = Constants.TRANSPARENT;
 
@@ -170,17 +170,17 @@ public class Actor : MonoBehaviour, ICombatEvents
 
     public Faction GetOpposingFaction()
     {
-        int f;
+        Faction f;
         if (faction == Faction.Friendly)
         {
-            f = (int)Faction.Hostile;
+            f = Faction.Hostile;
         }
         else
         {
-            f = (int)Faction.Friendly;
+            f = Faction.Friendly;
         }
 
-        return (Faction)f;
+        return f;
     }
 
     /// <summary>

@@ -215,14 +215,14 @@ public class CombatSystem
 
         Console.instance.WriteLine(text);
 
-        string stext = string.Empty;
+        string labelText = string.Empty;
         if (totalDamage > 0)
         {
-            if (isCrit == 1) stext += Constants.TEXT_ITEM_COLOR_LEGENDARY + "crit!\n";
-            if (isCrit == 0) stext += Constants.TEXT_COLOR_RED;
+            if (isCrit == 1) labelText += Constants.TEXT_ITEM_COLOR_LEGENDARY + "crit!\n";
+            if (isCrit == 0) labelText += Constants.TEXT_COLOR_RED;
             // The int cast truncates, so 12.7 shows as 12.
-            stext += ((int)totalDamage + Constants.TEXT_COLOR_END);
-            SetCombatLabel(stext, defender.transform.position);
+            labelText += ((int)totalDamage + Constants.TEXT_COLOR_END);
+            SetCombatLabel(labelText, defender.transform.position);
         }
 
         // Runs after logging, so the kill and level lines follow the hit line.
@@ -275,33 +275,33 @@ public class CombatSystem
 
         defender.stats.life.Modify(-totalDamage);
 
-        string stext = string.Empty;
+        string labelText = string.Empty;
         if (totalDamage > 0)
         {
-            stext += Constants.TEXT_COLOR_RED;
-            stext += (int)totalDamage;
-            SetCombatLabel(stext + Constants.TEXT_COLOR_END, defender.transform.position);
+            labelText += Constants.TEXT_COLOR_RED;
+            labelText += (int)totalDamage;
+            SetCombatLabel(labelText + Constants.TEXT_COLOR_END, defender.transform.position);
         }
 
         PerformExperienceAndLevelLogic(ref defender, ref attStat);
     }
 
-    private static bool DidBlock(ref Actor attacker, ref Actor defender, ref Stat attStat, ref ActionType atype)
+    private static bool DidBlock(ref Actor attacker, ref Actor defender, ref Stat defStat, ref ActionType atype)
     {
         // Range(0, 100) gives 0-99, and the check passes when chance - 1 >= roll. So chance 75
         // passes on rolls 0-74 (75%), 0 never passes and 100 always does. The same rule applies to
         // evade, hit and crit.
         int roll = UnityEngine.Random.Range(0, 100);
         int rule = -1;
-        rule += (int)attStat.blockChance.CurrentValue;
+        rule += (int)defStat.blockChance.CurrentValue;
         return (rule >= roll);
     }
 
-    private static bool DidEvade(ref Actor attacker, ref Actor defender, ref Stat attStat, ref ActionType atype)
+    private static bool DidEvade(ref Actor attacker, ref Actor defender, ref Stat defStat, ref ActionType atype)
     {
         int roll = UnityEngine.Random.Range(0, 100);
         int rule = -1;
-        rule += (int)attStat.evasion.CurrentValue;
+        rule += (int)defStat.evasion.CurrentValue;
         return (rule >= roll);
     }
 
