@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 public class Affix_FireDamagePerHit : Affix {
-	private float value, v2;
+	private float minDamage, maxDamage;
 	
 	private void Start(){
 		Build(value1, value2);
@@ -10,18 +10,18 @@ public class Affix_FireDamagePerHit : Affix {
 
 	public override void Build (float value1, float value2){
 		// Both ends scale independently by 90% to 110%; base 5-12 can give 4.5-13.2.
-		value = (float)Math.Round(value1 * UnityEngine.Random.Range(0.9f, 1.1f), 1);
-		v2 = (float)Math.Round(value2 * UnityEngine.Random.Range(0.9f, 1.1f), 1);
+		minDamage = (float)Math.Round(value1 * UnityEngine.Random.Range(0.9f, 1.1f), 1);
+		maxDamage = (float)Math.Round(value2 * UnityEngine.Random.Range(0.9f, 1.1f), 1);
 		Init(AffixType.Prefix);
-		stats.damageFire.ModifyMinByValue(value);
-		stats.damageFire.ModifyMaxByValue(v2);
+		stats.damageFire.ModifyMinByValue(minDamage);
+		stats.damageFire.ModifyMaxByValue(maxDamage);
 	}
 
 	public override string GetDescription (){
 		string str = string.Empty;
 
 		str += Constants.TEXT_COLOR_BLUE;
-		str += "+" + value + "-" + v2 + " fire damage";
+		str += "+" + minDamage + "-" + maxDamage + " fire damage";
 
 		return str + Constants.TEXT_COLOR_END + "\n";
 	}
