@@ -25,9 +25,9 @@ public class Affix_ManaSteal : Affix
     public override void OnMeleeAttackAfter(Actor me, Actor enemy, ref Stat attackingStat, ref Stat defendingStat, ref CombatSystem.CombatInfo info)
     {
         // value is a percent: a 40 damage hit with value 2.5 gives 40 * 0.025 = 1 mana.
-        float amout = info.damagePhysical * (value / 100);
+        float amount = info.damagePhysical * (value / 100);
 
-        stats.manaToGainThisTurn.ModifyCurrentByValue(amout);
+        stats.manaToGainThisTurn.ModifyCurrentByValue(amount);
     }
 
     public override void OnTurnEnd(Actor me)
