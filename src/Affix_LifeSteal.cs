@@ -16,8 +16,7 @@ public class Affix_LifeSteal : Affix {
 	}
 	public override void OnMeleeAttackAfter (Actor me, Actor enemy, ref Stat attackingStat, ref Stat defendingStat, ref CombatSystem.CombatInfo info) {
 		// Only physical damage dealt counts: 20 physical at 5% stores 1 life for this turn.
-		float dealtDamage = info.damagePhysical;
-		stats.lifeToGainThisTurn.ModifyCurrentByValue( dealtDamage * (value / 100f) );
+		stats.lifeToGainThisTurn.ModifyCurrentByValue( info.damagePhysical * (value / 100f) );
 	}
 	public override void OnTurnEnd (Actor me){
 		// Pending life is cleared at the end of every turn.

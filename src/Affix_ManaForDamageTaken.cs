@@ -18,9 +18,8 @@ public class Affix_ManaForDamageTaken : Affix {
 	}
 
 	public override void OnMeleeDefendAfter (Actor me, Actor enemy, ref Stat attackingStat, ref Stat defendingStat, ref CombatSystem.CombatInfo info){
-		float damageTaken = info.totalDamage;
 		// Accumulates across hits in one turn: 40 damage at 25% adds 10 mana pending.
-		stats.manaToGainThisTurn.ModifyCurrentByValue( damageTaken * (value / 100f) );
+		stats.manaToGainThisTurn.ModifyCurrentByValue( info.totalDamage * (value / 100f) );
 	}
 	public override void OnTurnEnd (Actor me){
 		// Clears the pending mana every turn end, so unread gains do not carry over.
