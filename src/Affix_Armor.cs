@@ -23,7 +23,7 @@ public class Affix_Armor : Affix {
 		str += Constants.TEXT_COLOR_BLUE;
 		str += "Increased armor: " + value;
 
-		return str + Constants.TEXT_COLOR_END + "\n";;
+		return str + Constants.TEXT_COLOR_END + "\n";
 	}
 
 }

@@ -21,7 +21,7 @@ public class Affix_EnhancedPhysicalDamage : Affix {
 		str += Constants.TEXT_COLOR_BLUE;
 		str += "+" + value + "% enhanced damage";
 
-		return str + Constants.TEXT_COLOR_END + "\n";;
+		return str + Constants.TEXT_COLOR_END + "\n";
 	}
 
 }

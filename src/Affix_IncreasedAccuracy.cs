@@ -21,7 +21,7 @@ public class Affix_IncreasedAccuracy : Affix {
 		str += Constants.TEXT_COLOR_BLUE;
 		str += "Increased accuracy: " + value + "%";
 
-		return str + Constants.TEXT_COLOR_END + "\n";;
+		return str + Constants.TEXT_COLOR_END + "\n";
 	}
 
 }

@@ -21,7 +21,7 @@ public class Affix_LightRadius : Affix {
 		str += Constants.TEXT_COLOR_BLUE;
 		str += "+" + value + " light radius";
 
-		return str + Constants.TEXT_COLOR_END + "\n";;
+		return str + Constants.TEXT_COLOR_END + "\n";
 	}
 
 }

@@ -22,7 +22,7 @@ public class Affix_MagicFind : Affix {
 		str += Constants.TEXT_COLOR_BLUE;
 		str += "Increased magic find: " + value + "%";
 
-		return str + Constants.TEXT_COLOR_END + "\n";;
+		return str + Constants.TEXT_COLOR_END + "\n";
 	}
 
 }

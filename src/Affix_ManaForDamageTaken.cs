@@ -33,7 +33,7 @@ public class Affix_ManaForDamageTaken : Affix {
 		str += value + "% of damage taken goes to mana";
 
 
-		return str + Constants.TEXT_COLOR_END + "\n";;
+		return str + Constants.TEXT_COLOR_END + "\n";
 	}
 
 }

@@ -21,6 +21,6 @@ public class Affix_P_ArmorPenetration : Affix {
 		str += Constants.TEXT_COLOR_BLUE;
 		str += "Armor penetration: " + value;
 
-		return str + Constants.TEXT_COLOR_END + "\n";;
+		return str + Constants.TEXT_COLOR_END + "\n";
 	}
 }

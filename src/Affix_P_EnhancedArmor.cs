@@ -21,7 +21,7 @@ public class Affix_P_EnhancedArmor : Affix {
 		str += Constants.TEXT_COLOR_BLUE;
 		str += "+" + value + "% enhanced armor";
 
-		return str + Constants.TEXT_COLOR_END + "\n";;
+		return str + Constants.TEXT_COLOR_END + "\n";
 	}
 
 }

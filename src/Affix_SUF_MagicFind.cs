@@ -22,7 +22,7 @@ public class Affix_SUF_MagicFind : Affix {
 		str += Constants.TEXT_COLOR_BLUE;
 		str += "+" + value + "magic find";
 
-		return str + Constants.TEXT_COLOR_END + "\n";;
+		return str + Constants.TEXT_COLOR_END + "\n";
 	}
 
 }
