@@ -11,7 +11,7 @@ public class Affix_S_MaxMana : Affix {
     {
         // Rolls within value1 and value2, both ends included, then rounds to one decimal.
         value = (float)System.Math.Round(UnityEngine.Random.Range(value1, value2), 1);
-        // This is the only affix shown here that registers as a Prefix.
+        // Unlike the other S_ affixes, this one registers as a Prefix.
         Init(AffixType.Prefix);
         stats.mana.Set(value, value);
     }
