@@ -72,7 +72,7 @@ public class AffixSystem : MonoBehaviour
             {
                 // AddComponent adds a new component on every call. If the same family is rolled
                 // twice on one item, the item ends up with two separate components of that type.
-                Affix affix = item.gameObject.AddComponent<T>() as Affix;
+                Affix affix = item.gameObject.AddComponent<T>();
                 // value1 takes the lower bound and value2 the upper. For "Lucky" that gives value1
                 // = 5 and value2 = 10.
                 affix.value1 = min;
