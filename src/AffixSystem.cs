@@ -482,9 +482,7 @@ public class AffixSystem : MonoBehaviour
                     #region No Fun Allowed
                     // Rare name is a random word from rarePrefixName followed by a slot-specific
                     // noun, such as "Doom Band" for a ring. This overwrites the base name.
-                    string rareName = "";
-                    int randomRareName = Random.Range(0, rarePrefixName.Length);
-                    rareName = rarePrefixName[randomRareName];
+                    string rareName = rarePrefixName[Random.Range(0, rarePrefixName.Length)];
 
                     string itemName = "";
                     // Each slot draws from its own noun list. A slot not listed here leaves
