@@ -391,7 +391,7 @@ public class AffixSystem : MonoBehaviour
     /// </summary>
     public void AddAffixesToItem(Item item, int minAffixLevel, int maxAffixLevel)
     {
-        // Rolling for item AffixesData
+        // Rolling for item affixes
         switch (item.rarityType)
         {
             case Item.RarityType.Normal:
