@@ -142,24 +142,24 @@ public class Item : MonoBehaviour, ICombatEvents {
 			str += Constants.TEXT_COLOR_GRAY + "Physical" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
 		}
 		if(stats.damageFire.MaxValue > 0){
-			int physMin = (int)stats.damageFire.MinValue;
-			int physMax = (int)stats.damageFire.MaxValue;
-			str += Constants.TEXT_COLOR_RED + "Fire" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
+			int fireMin = (int)stats.damageFire.MinValue;
+			int fireMax = (int)stats.damageFire.MaxValue;
+			str += Constants.TEXT_COLOR_RED + "Fire" + Constants.TEXT_COLOR_END + " damage: " + fireMin + "-" + fireMax + "\n";
 		}
 		if(stats.damageCold.MaxValue > 0){
-			int physMin = (int)stats.damageCold.MinValue;
-			int physMax = (int)stats.damageCold.MaxValue;
-			str += Constants.TEXT_COLOR_BLUE + "Cold" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
+			int coldMin = (int)stats.damageCold.MinValue;
+			int coldMax = (int)stats.damageCold.MaxValue;
+			str += Constants.TEXT_COLOR_BLUE + "Cold" + Constants.TEXT_COLOR_END + " damage: " + coldMin + "-" + coldMax + "\n";
 		}
 		if(stats.damageLight.MaxValue > 0){
-			int physMin = (int)stats.damageLight.MinValue;
-			int physMax = (int)stats.damageLight.MaxValue;
-			str += Constants.TEXT_COLOR_CYAN + "Lightning" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
+			int lightMin = (int)stats.damageLight.MinValue;
+			int lightMax = (int)stats.damageLight.MaxValue;
+			str += Constants.TEXT_COLOR_CYAN + "Lightning" + Constants.TEXT_COLOR_END + " damage: " + lightMin + "-" + lightMax + "\n";
 		}
 		if(stats.damagePoison.MaxValue > 0){
-			int physMin = (int)stats.damagePoison.MinValue;
-			int physMax = (int)stats.damagePoison.MaxValue;
-			str += Constants.TEXT_COLOR_GREEN + "Poison" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
+			int poisonMin = (int)stats.damagePoison.MinValue;
+			int poisonMax = (int)stats.damagePoison.MaxValue;
+			str += Constants.TEXT_COLOR_GREEN + "Poison" + Constants.TEXT_COLOR_END + " damage: " + poisonMin + "-" + poisonMax + "\n";
 		}
 		if(stats.criticalChance.CurrentValue > 0f){
 			float current = stats.criticalChance.CurrentValue;
