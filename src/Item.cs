@@ -169,10 +169,10 @@ public class Item : MonoBehaviour, ICombatEvents {
 			                       current + "%" + "\n");
 		}
 		if(stats.armor.CurrentValue > 0f){
-			float newValue = stats.armor.CurrentValue;
-			str += "Armor: " + (total.armor.CurrentValue > newValue ?
+			float current = stats.armor.CurrentValue;
+			str += "Armor: " + (total.armor.CurrentValue > current ?
 				Constants.TEXT_COLOR_BLUE + total.armor.CurrentValue + Constants.TEXT_COLOR_END + "\n" :
-				newValue + "\n");
+				current + "\n");
 		}
 		if(stats.armorHardiness.CurrentValue > 0f){
 			float current = stats.armorHardiness.CurrentValue;
@@ -188,16 +188,16 @@ public class Item : MonoBehaviour, ICombatEvents {
 		}
 		// Speed is shown as a percentage of normal, so a base modifier of -10 reads as 90%.
 		if(stats.attackSpeed.Percentage != 0){
-			float newValue = 100f + stats.attackSpeed.Percentage;
-			str += "Attack speed: " + (total.attackSpeed.CurrentValue > newValue ?
+			float baseSpeed = 100f + stats.attackSpeed.Percentage;
+			str += "Attack speed: " + (total.attackSpeed.CurrentValue > baseSpeed ?
 				Constants.TEXT_COLOR_BLUE + total.attackSpeed.CurrentValue + "%" + Constants.TEXT_COLOR_END + "\n" :
-				newValue + "%" + "\n");
+				baseSpeed + "%" + "\n");
 		}
 		if(stats.movementSpeed.Percentage != 0){
-			float newValue = 100f + stats.movementSpeed.Percentage;
-			str += "Walk speed: " + (total.movementSpeed.CurrentValue > newValue ?
+			float baseSpeed = 100f + stats.movementSpeed.Percentage;
+			str += "Walk speed: " + (total.movementSpeed.CurrentValue > baseSpeed ?
 			                      Constants.TEXT_COLOR_BLUE + total.movementSpeed.CurrentValue + "%" + Constants.TEXT_COLOR_END + "\n" :
-			                      newValue + "%" + "\n");
+			                      baseSpeed + "%" + "\n");
 		}
 		if(stats.experienceMod.CurrentValue != 0){
 			float current = stats.experienceMod.CurrentValue;
