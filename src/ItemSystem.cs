@@ -31,9 +31,9 @@ public class ItemSystem : MonoBehaviour {
 		for (int i = 0; i < tc.numberOfPicks; i++) {
 			// A roll of 1 to 100 inclusive, so a no-drop chance of 30 skips this pick 30 times in
 			// 100.
-			int dropNothingChance = UnityEngine.Random.Range(1,101);
+			int noDropRoll = UnityEngine.Random.Range(1,101);
 
-			if(dropNothingChance <= tc.chanceOfNoDrop[i]){
+			if(noDropRoll <= tc.chanceOfNoDrop[i]){
 				continue;
 			}
 
