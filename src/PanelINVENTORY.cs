@@ -123,87 +123,87 @@ public class PanelINVENTORY : MonoBehaviour {
         switch (index)
         {
             case 1:
-                Item item = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Helm);
-                if (item == null)
+                Item helmItem = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Helm);
+                if (helmItem == null)
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(false);
                 }
                 else
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(true);
-                    image_list_equipped_slots[index - 1].sprite = item.GetComponent<SpriteRenderer>().sprite;
+                    image_list_equipped_slots[index - 1].sprite = helmItem.GetComponent<SpriteRenderer>().sprite;
                 }
                 break;
             case 2:
-                Item item2 = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Amulet);
-                if (item2 == null)
+                Item amuletItem = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Amulet);
+                if (amuletItem == null)
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(false);
                 }
                 else
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(true);
-                    image_list_equipped_slots[index - 1].sprite = item2.GetComponent<SpriteRenderer>().sprite;
+                    image_list_equipped_slots[index - 1].sprite = amuletItem.GetComponent<SpriteRenderer>().sprite;
                 }
                 break;
             case 3:
-                Item item3 = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Ring);
-                if (item3 == null)
+                Item ringItem = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Ring);
+                if (ringItem == null)
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(false);
                 }
                 else
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(true);
-                    image_list_equipped_slots[index - 1].sprite = item3.GetComponent<SpriteRenderer>().sprite;
+                    image_list_equipped_slots[index - 1].sprite = ringItem.GetComponent<SpriteRenderer>().sprite;
                 }
                 break;
             case 4:
-                Item item4 = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Armor);
-                if (item4 == null)
+                Item armorItem = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Armor);
+                if (armorItem == null)
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(false);
                 }
                 else
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(true);
-                    image_list_equipped_slots[index - 1].sprite = item4.GetComponent<SpriteRenderer>().sprite;
+                    image_list_equipped_slots[index - 1].sprite = armorItem.GetComponent<SpriteRenderer>().sprite;
                 }
                 break;
             case 5:
-                Item item5 = actor.inventory.GetEquippedItemOfSlot(Item.Slot.MainHand);
-                if (item5 == null)
+                Item mainHandItem = actor.inventory.GetEquippedItemOfSlot(Item.Slot.MainHand);
+                if (mainHandItem == null)
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(false);
                 }
                 else
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(true);
-                    image_list_equipped_slots[index - 1].sprite = item5.GetComponent<SpriteRenderer>().sprite;
+                    image_list_equipped_slots[index - 1].sprite = mainHandItem.GetComponent<SpriteRenderer>().sprite;
                 }
                 break;
             case 6:
-                Item item6 = actor.inventory.GetEquippedItemOfSlot(Item.Slot.OffHand);
-                if (item6 == null)
+                Item offHandItem = actor.inventory.GetEquippedItemOfSlot(Item.Slot.OffHand);
+                if (offHandItem == null)
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(false);
                 }
                 else
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(true);
-                    image_list_equipped_slots[index - 1].sprite = item6.GetComponent<SpriteRenderer>().sprite;
+                    image_list_equipped_slots[index - 1].sprite = offHandItem.GetComponent<SpriteRenderer>().sprite;
                 }
                 break;
             case 7:
-                Item item7 = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Boot);
-                if (item7 == null)
+                Item bootItem = actor.inventory.GetEquippedItemOfSlot(Item.Slot.Boot);
+                if (bootItem == null)
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(false);
                 }
                 else
                 {
                     image_list_equipped_slots[index - 1].gameObject.SetActive(true);
-                    image_list_equipped_slots[index - 1].sprite = item7.GetComponent<SpriteRenderer>().sprite;
+                    image_list_equipped_slots[index - 1].sprite = bootItem.GetComponent<SpriteRenderer>().sprite;
                 }
                 break;
             default:
@@ -356,18 +356,18 @@ public class PanelINVENTORY : MonoBehaviour {
         {//thao
             if(selectedItem.isTwoHanded)
             {
-                Item item2 = currentActiveActor.inventory.GetEquippedItemOfSlot(Item.Slot.OffHand);
-                if(item2 != null)
+                Item offHandItem = currentActiveActor.inventory.GetEquippedItemOfSlot(Item.Slot.OffHand);
+                if(offHandItem != null)
                 {
-                    currentActiveActor.inventory.UnEquipItem(item2);
+                    currentActiveActor.inventory.UnEquipItem(offHandItem);
                 }           
             } 
             if(selectedItem.slot == Item.Slot.OffHand)
             {
-                Item item3 = currentActiveActor.inventory.GetEquippedItemOfSlot(Item.Slot.MainHand);
-                if(item3 != null && item3.isTwoHanded)
+                Item mainHandItem = currentActiveActor.inventory.GetEquippedItemOfSlot(Item.Slot.MainHand);
+                if(mainHandItem != null && mainHandItem.isTwoHanded)
                 {
-                    currentActiveActor.inventory.UnEquipItem(item3);
+                    currentActiveActor.inventory.UnEquipItem(mainHandItem);
                 }
             }               
         }
@@ -391,19 +391,19 @@ public class PanelINVENTORY : MonoBehaviour {
             // emptied first.
             if (selectedItem.isTwoHanded)
             {
-                Item item2 = currentActiveActor.inventory.GetEquippedItemOfSlot(Item.Slot.OffHand);
-                if (item2 != null)
+                Item offHandItem = currentActiveActor.inventory.GetEquippedItemOfSlot(Item.Slot.OffHand);
+                if (offHandItem != null)
                 {
-                    currentActiveActor.inventory.UnEquipItem(item2);
+                    currentActiveActor.inventory.UnEquipItem(offHandItem);
                 }
             }
             // Likewise, equipping an off-hand item takes off a two-handed main-hand item.
             if (selectedItem.slot == Item.Slot.OffHand)
             {
-                Item item3 = currentActiveActor.inventory.GetEquippedItemOfSlot(Item.Slot.MainHand);
-                if (item3 != null && item3.isTwoHanded)
+                Item mainHandItem = currentActiveActor.inventory.GetEquippedItemOfSlot(Item.Slot.MainHand);
+                if (mainHandItem != null && mainHandItem.isTwoHanded)
                 {
-                    currentActiveActor.inventory.UnEquipItem(item3);
+                    currentActiveActor.inventory.UnEquipItem(mainHandItem);
                 }
             }
             currentActiveActor.inventory.EquipItem(selectedItem);
