@@ -334,8 +334,8 @@ public class PanelINVENTORY : MonoBehaviour {
         button_equipOrNot.gameObject.SetActive(true);
         button_discard.gameObject.SetActive(true);
 
-        Actor trader = GameEngine.turnBasedSystem.currentActiveActor;
-        List<Item> equippedItems = trader.inventory.GetAllEquippedItems();
+        Actor actor = GameEngine.turnBasedSystem.currentActiveActor;
+        List<Item> equippedItems = actor.inventory.GetAllEquippedItems();
         if (equippedItems.Contains(selectedItem))
         {
             button_equipOrNot.GetComponentInChildren<Text>().text = "UNEQUIP";
