@@ -14,17 +14,17 @@ public class SpriteSet : MonoBehaviour {
 	public List<Sprite> items = new List<Sprite>();
 
 	// hashed map for retrieving values
-	static Dictionary<string, Sprite> sp = new Dictionary<string, Sprite>();
+	static Dictionary<string, Sprite> spritesByName = new Dictionary<string, Sprite>();
 
 	void Start()
 	{
 		// hash all the world tiles
 		for (int i=0; i < sprites.Count; i++) {
-			sp[sprites[i].name] = sprites[i];
+			spritesByName[sprites[i].name] = sprites[i];
 		}
 		// hash all the items
 		for (int i=0; i < items.Count; i++) {
-			sp[items[i].name] = items[i];
+			spritesByName[items[i].name] = items[i];
 		}
 	}
 
@@ -34,7 +34,7 @@ public class SpriteSet : MonoBehaviour {
 	public static Sprite GetSprite(string spriteName)
 	{
 		Sprite s;
-		if (!sp.TryGetValue(spriteName, out s)) {
+		if (!spritesByName.TryGetValue(spriteName, out s)) {
 			// Throws rather than returning null, so a missing sprite name fails at the lookup
 			// itself.
 			throw new System.Exception ("Could not load sprite named: " + spriteName);
