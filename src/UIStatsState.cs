@@ -31,7 +31,7 @@ public class UIStatsState : UIState {
 		this.pane.SetActive (true);
 		// Text is rebuilt on every activation, so it reflects the actor whose turn is current at
 		// that moment.
-		DoActorStuff ();
+		ShowActorStats ();
 	}
 	public override void Deactivate ()
 	{
@@ -49,7 +49,7 @@ public class UIStatsState : UIState {
 	}
 
 
-	void DoActorStuff()
+	void ShowActorStats()
 	{
 		// Totals are read once here; the lines below use this snapshot rather than re-reading the
 		// actor.
