@@ -130,7 +130,7 @@ public class UIStatsState : UIState {
 		// The last value has no trailing newline so the closing colour tag stays on the same line.
 		text += stat.lightRadius.CurrentValue;
 
-		text += "</color>";
+		text += Constants.TEXT_COLOR_END;
 		
 		
 		// set description labels
