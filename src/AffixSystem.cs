@@ -72,7 +72,7 @@ public class AffixSystem : MonoBehaviour
             {
                 // AddComponent adds a new component on every call. If the same family is rolled
                 // twice on one item, the item ends up with two separate components of that type.
-                Affix affix = item.gameObject.AddComponent<T>() as Affix;
+                Affix affix = item.gameObject.AddComponent<T>();
                 // value1 takes the lower bound and value2 the upper. For "Lucky" that gives value1
                 // = 5 and value2 = 10.
                 affix.value1 = min;
@@ -391,7 +391,7 @@ public class AffixSystem : MonoBehaviour
     /// </summary>
     public void AddAffixesToItem(Item item, int minAffixLevel, int maxAffixLevel)
     {
-        // Rolling for item AffixesData
+        // Rolling for item affixes
         switch (item.rarityType)
         {
             case Item.RarityType.Normal:
@@ -482,9 +482,7 @@ public class AffixSystem : MonoBehaviour
                     #region No Fun Allowed
                     // Rare name is a random word from rarePrefixName followed by a slot-specific
                     // noun, such as "Doom Band" for a ring. This overwrites the base name.
-                    string rareName = "";
-                    int randomRareName = Random.Range(0, rarePrefixName.Length);
-                    rareName = rarePrefixName[randomRareName];
+                    string rareName = rarePrefixName[Random.Range(0, rarePrefixName.Length)];
 
                     string itemName = "";
                     // Each slot draws from its own noun list. A slot not listed here leaves

@@ -142,24 +142,24 @@ public class Item : MonoBehaviour, ICombatEvents {
 			str += Constants.TEXT_COLOR_GRAY + "Physical" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
 		}
 		if(stats.damageFire.MaxValue > 0){
-			int physMin = (int)stats.damageFire.MinValue;
-			int physMax = (int)stats.damageFire.MaxValue;
-			str += Constants.TEXT_COLOR_RED + "Fire" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
+			int fireMin = (int)stats.damageFire.MinValue;
+			int fireMax = (int)stats.damageFire.MaxValue;
+			str += Constants.TEXT_COLOR_RED + "Fire" + Constants.TEXT_COLOR_END + " damage: " + fireMin + "-" + fireMax + "\n";
 		}
 		if(stats.damageCold.MaxValue > 0){
-			int physMin = (int)stats.damageCold.MinValue;
-			int physMax = (int)stats.damageCold.MaxValue;
-			str += Constants.TEXT_COLOR_BLUE + "Cold" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
+			int coldMin = (int)stats.damageCold.MinValue;
+			int coldMax = (int)stats.damageCold.MaxValue;
+			str += Constants.TEXT_COLOR_BLUE + "Cold" + Constants.TEXT_COLOR_END + " damage: " + coldMin + "-" + coldMax + "\n";
 		}
 		if(stats.damageLight.MaxValue > 0){
-			int physMin = (int)stats.damageLight.MinValue;
-			int physMax = (int)stats.damageLight.MaxValue;
-			str += Constants.TEXT_COLOR_CYAN + "Lightning" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
+			int lightMin = (int)stats.damageLight.MinValue;
+			int lightMax = (int)stats.damageLight.MaxValue;
+			str += Constants.TEXT_COLOR_CYAN + "Lightning" + Constants.TEXT_COLOR_END + " damage: " + lightMin + "-" + lightMax + "\n";
 		}
 		if(stats.damagePoison.MaxValue > 0){
-			int physMin = (int)stats.damagePoison.MinValue;
-			int physMax = (int)stats.damagePoison.MaxValue;
-			str += Constants.TEXT_COLOR_GREEN + "Poison" + Constants.TEXT_COLOR_END + " damage: " + physMin + "-" + physMax + "\n";
+			int poisonMin = (int)stats.damagePoison.MinValue;
+			int poisonMax = (int)stats.damagePoison.MaxValue;
+			str += Constants.TEXT_COLOR_GREEN + "Poison" + Constants.TEXT_COLOR_END + " damage: " + poisonMin + "-" + poisonMax + "\n";
 		}
 		if(stats.criticalChance.CurrentValue > 0f){
 			float current = stats.criticalChance.CurrentValue;
@@ -169,10 +169,10 @@ public class Item : MonoBehaviour, ICombatEvents {
 			                       current + "%" + "\n");
 		}
 		if(stats.armor.CurrentValue > 0f){
-			float newValue = stats.armor.CurrentValue;
-			str += "Armor: " + (total.armor.CurrentValue > newValue ?
+			float current = stats.armor.CurrentValue;
+			str += "Armor: " + (total.armor.CurrentValue > current ?
 				Constants.TEXT_COLOR_BLUE + total.armor.CurrentValue + Constants.TEXT_COLOR_END + "\n" :
-				newValue + "\n");
+				current + "\n");
 		}
 		if(stats.armorHardiness.CurrentValue > 0f){
 			float current = stats.armorHardiness.CurrentValue;
@@ -188,16 +188,16 @@ public class Item : MonoBehaviour, ICombatEvents {
 		}
 		// Speed is shown as a percentage of normal, so a base modifier of -10 reads as 90%.
 		if(stats.attackSpeed.Percentage != 0){
-			float newValue = 100f + stats.attackSpeed.Percentage;
-			str += "Attack speed: " + (total.attackSpeed.CurrentValue > newValue ?
+			float baseSpeed = 100f + stats.attackSpeed.Percentage;
+			str += "Attack speed: " + (total.attackSpeed.CurrentValue > baseSpeed ?
 				Constants.TEXT_COLOR_BLUE + total.attackSpeed.CurrentValue + "%" + Constants.TEXT_COLOR_END + "\n" :
-				newValue + "%" + "\n");
+				baseSpeed + "%" + "\n");
 		}
 		if(stats.movementSpeed.Percentage != 0){
-			float newValue = 100f + stats.movementSpeed.Percentage;
-			str += "Walk speed: " + (total.movementSpeed.CurrentValue > newValue ?
+			float baseSpeed = 100f + stats.movementSpeed.Percentage;
+			str += "Walk speed: " + (total.movementSpeed.CurrentValue > baseSpeed ?
 			                      Constants.TEXT_COLOR_BLUE + total.movementSpeed.CurrentValue + "%" + Constants.TEXT_COLOR_END + "\n" :
-			                      newValue + "%" + "\n");
+			                      baseSpeed + "%" + "\n");
 		}
 		if(stats.experienceMod.CurrentValue != 0){
 			float current = stats.experienceMod.CurrentValue;
