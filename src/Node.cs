@@ -74,7 +74,7 @@ public class Node : IComparable<Node>
         }
     }
 
-    public static int CompareG(Node obj1, Node obj2)
+    public static int CompareH(Node obj1, Node obj2)
     {
         if (obj1.h < obj2.h)
         {

@@ -24,7 +24,7 @@ public class PathFindBool : MonoBehaviour
     public static void Init()
     {
         openList.comparison = Node.CompareF;
-        visitedList.comparison = Node.CompareG;
+        visitedList.comparison = Node.CompareH;
     }
 
     public static void InitializeGrid(bool[,] map)

@@ -22,7 +22,7 @@ public class PathFindDungeonDigger : MonoBehaviour
     public static void Init()
     {
         openList.comparison = Node.CompareF;
-        visitedList.comparison = Node.CompareG;
+        visitedList.comparison = Node.CompareH;
     }
 
     public static void InitializeGrid(bool[,] map)

@@ -30,7 +30,7 @@ public class PathFindSystem : MonoBehaviour
     public static void Init()
     {
         openList.comparison = Node.CompareF;
-        visitedList.comparison = Node.CompareG;
+        visitedList.comparison = Node.CompareH;
     }
 
     /// <summary>
