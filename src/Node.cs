@@ -46,8 +46,8 @@ public class Node : IComparable<Node>
         if (obj == null)
             return false;
 
-        Node objAsPerson = (Node)obj;
-        return this.x == objAsPerson.x && this.y == objAsPerson.y;
+        Node other = (Node)obj;
+        return this.x == other.x && this.y == other.y;
     }
 
     public override int GetHashCode()
@@ -95,12 +95,11 @@ public class Node : IComparable<Node>
 
     public int CompareTo(Node obj)
     {
-        Node objAsPerson = obj as Node;
-        if (F < objAsPerson.F)
+        if (F < obj.F)
         {
             return -1;
         }
-        else if (F > objAsPerson.F)
+        else if (F > obj.F)
         {
             return 1;
         }
