@@ -20,7 +20,7 @@ public class Path
     /// <summary>
     /// When set, every constructed path places a debug cube on each of its points.
     /// </summary>
-    public static bool DOIT = false;
+    public static bool drawDebugCubes = false;
 
     /// <summary>
     /// Used when the goal was not reached; target is the chosen visited node, and isGoalWalkable is
@@ -70,7 +70,7 @@ public class Path
 
         points.RemoveAt(0);
 
-        if (DOIT)
+        if (drawDebugCubes)
         {
             for (int i = 0; i < points.Count; i++)
             {
@@ -112,13 +112,13 @@ public class Path
             return;
         }
 
-        Vector2 popedPoint = points[points.Count - 1];
+        Vector2 removedPoint = points[points.Count - 1];
 
         points.RemoveAt(points.Count - 1);
 
 		if (points.Count == 0)
 		{
-				goalPoint = popedPoint;
+				goalPoint = removedPoint;
 		}
 		else
 		{
