@@ -476,46 +476,46 @@ public class GameEngine : MonoBehaviour {
     /// </summary>
     public static List< Vector2 > RequestCircleTiles( Vector2 middlePosition, float radius, bool allowOnActor, bool allowBehindActor, bool allowBehindSolidGeography, bool requiresFOV = true ) {
 
-        if ( test == true ) {
+        if ( circleTilesRequested == true ) {
             return null;
         }
 
         List< Vector2 > positions = new List< Vector2 >();
 
-        test = true;
+        circleTilesRequested = true;
 
-        testR.Clear();
+        circleMarkers.Clear();
 
-        List< Vector2 > temp = GameEngine.tileMap.GetPositionsWithinCircle( middlePosition, radius );
+        List< Vector2 > tilesInCircle = GameEngine.tileMap.GetPositionsWithinCircle( middlePosition, radius );
 
 
-        for ( int i = 0 ; i < temp.Count ; i++ ) {
-            Vector2 currentPos = temp[ i ];
+        for ( int i = 0 ; i < tilesInCircle.Count ; i++ ) {
+            Vector2 currentPos = tilesInCircle[ i ];
 
             if ( requiresFOV && !HasFOV( middlePosition, currentPos, allowOnActor, allowBehindActor, allowBehindSolidGeography ) ) {
                 continue;
             }
 
             positions.Add( currentPos );
-            testR.Add( PoolSystem.instance.RequestObject( 1, ( Vector3 )currentPos ) );
+            circleMarkers.Add( PoolSystem.instance.RequestObject( 1, ( Vector3 )currentPos ) );
         }
 
         return positions;
     }
-    static List< Poolable > testR = new List< Poolable >();
+    static List< Poolable > circleMarkers = new List< Poolable >();
 
-    static bool test = false;
+    static bool circleTilesRequested = false;
 
     /// <summary>
     /// Releases the circle lock and hands every marker object back to the pool.
     /// </summary>
     public static void ReturnCircleTiles() {
-        test = false;
-        for ( int i = 0 ; i < testR.Count ; i++ ) {
-            PoolSystem.instance.ReturnObject( testR[ i ] );
+        circleTilesRequested = false;
+        for ( int i = 0 ; i < circleMarkers.Count ; i++ ) {
+            PoolSystem.instance.ReturnObject( circleMarkers[ i ] );
         }
 
-        testR.Clear();
+        circleMarkers.Clear();
     }
 
 
