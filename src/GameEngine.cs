@@ -497,7 +497,7 @@ public class GameEngine : MonoBehaviour {
             }
 
             positions.Add( currentPos );
-            circleMarkers.Add( PoolSystem.instance.RequestObject( 1, ( Vector3 )currentPos ) );
+            circleMarkers.Add( PoolSystem.instance.RequestObject( 1, currentPos ) );
         }
 
         return positions;
