@@ -157,14 +157,14 @@ public class GameEngine : MonoBehaviour {
 
         public CombatLabel SpawnCombatLabel() {
 
-            GameObject clone;
-            bool exists = actors_buffer.TryGetValue( "CombatLabel", out clone );
+            GameObject prefab;
+            bool exists = actors_buffer.TryGetValue( "CombatLabel", out prefab );
 
             if ( !exists ) {
                 throw new Exception( "Game engine could not find actor named: " + "CombatLabel" );
             }
 
-            GameObject actorClone = Instantiate( clone, new Vector2( 0, 0 ), Quaternion.identity ) as GameObject;
+            GameObject actorClone = Instantiate( prefab, new Vector2( 0, 0 ), Quaternion.identity ) as GameObject;
 
             return actorClone.GetComponent< CombatLabel >();
         }
@@ -181,24 +181,24 @@ public class GameEngine : MonoBehaviour {
                 return null;
             }
 
-            GameObject clone;
-            bool exists = actors_buffer.TryGetValue( info.actorName, out clone );
+            GameObject prefab;
+            bool exists = actors_buffer.TryGetValue( info.actorName, out prefab );
 
             if ( !exists ) {
                 throw new Exception( "Game engine could not find actor named: " + info.actorName );
             }
 
-            GameObject actorClone = Instantiate( clone, new Vector2( info.position.x, info.position.y ), Quaternion.identity ) as GameObject;
+            GameObject actorClone = Instantiate( prefab, new Vector2( info.position.x, info.position.y ), Quaternion.identity ) as GameObject;
 
             Actor actorComp = actorClone.GetComponentInChildren< Actor >();
 
 
 
 
-            GameObject lifeClone;
-            bool lifeBarExists = actors_buffer.TryGetValue( "life bar", out lifeClone );
+            GameObject lifeBarPrefab;
+            bool lifeBarExists = actors_buffer.TryGetValue( "life bar", out lifeBarPrefab );
 
-            GameObject lifeBar = Instantiate( lifeClone, new Vector2( info.position.x, info.position.y ), Quaternion.identity ) as GameObject;
+            GameObject lifeBar = Instantiate( lifeBarPrefab, new Vector2( info.position.x, info.position.y ), Quaternion.identity ) as GameObject;
             lifeBar.transform.SetParent( GameObject.FindWithTag( "Canvas_Container" ).transform );
             lifeBar.transform.localScale = Vector3.one;
             lifeBar.GetComponent< LifeBar >().target = actorComp;
@@ -220,14 +220,14 @@ public class GameEngine : MonoBehaviour {
 
         public Actor SpawnProjectile( string actorName, int x, int y ) {
 
-            GameObject clone;
-            bool exists = actors_buffer.TryGetValue( actorName, out clone );
+            GameObject prefab;
+            bool exists = actors_buffer.TryGetValue( actorName, out prefab );
 
             if ( !exists ) {
                 throw new Exception( "Game engine could not find projectile named: " + actorName );
             }
 
-            GameObject actorClone = Instantiate( clone, new Vector2( x, y ), Quaternion.identity ) as GameObject;
+            GameObject actorClone = Instantiate( prefab, new Vector2( x, y ), Quaternion.identity ) as GameObject;
 
             Actor actorComp = actorClone.GetComponentInChildren< Actor >();
 
