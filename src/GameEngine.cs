@@ -30,8 +30,7 @@ public class GameEngine : MonoBehaviour {
             if ( hasAction ) {
 
                 GameObject actionClone = Instantiate( action.gameObject, Vector3.zero, Quaternion.identity ) as GameObject;
-                T output = actionClone.GetComponent< T >();
-                return output;
+                return actionClone.GetComponent< T >();
             }
 
             throw new Exception( "Could not find given action." );
@@ -51,8 +50,7 @@ public class GameEngine : MonoBehaviour {
                 actionClone.transform.parent = parent.transform;
 
 
-                T output = actionClone.GetComponent< T >();
-                return output;
+                return actionClone.GetComponent< T >();
             }
 
             throw new Exception( "Could not find given action." );
