@@ -105,7 +105,7 @@ public class Bestiary : MonoBehaviour
     /// </summary>
     public ActorInfo Copy(ActorInfo b)
     {
-        ActorInfo info = new ActorInfo()
+        return new ActorInfo()
         {
             actorName = b.actorName,
             spawnItems = b.spawnItems,
@@ -115,6 +115,5 @@ public class Bestiary : MonoBehaviour
             count = b.count,
             m_count = b.m_count
         };
-        return info;
     }
 }

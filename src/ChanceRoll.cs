@@ -74,8 +74,7 @@ public class ChanceRoll {
         int chosenIndex = -1;
         for (int i = 0; i < things.Count; i++) {
             if (things[i].isInside(result)) {
-                Thing something = things[i];
-                chosenIndex = something.pos.index;
+                chosenIndex = things[i].pos.index;
                 break;
             }
         }

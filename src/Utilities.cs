@@ -56,15 +56,13 @@ public class Utilities {
         x = Mathf.Abs(a.x - b.x);
         y = Mathf.Abs(a.y - b.y);
         // The sum is truncated toward zero, so 2.9 counts as 2 and passes a radius of 2.
-        int distance = (int)(x + y);
-        return distance;
+        return (int)(x + y);
     }
 
     static int ManhattanDistance(int ax, int ay, int bx, int by) {
         int x, y;
         x = Mathf.Abs(ax - bx);
         y = Mathf.Abs(ay - by);
-        int distance = x + y;
-        return distance;
+        return x + y;
     }
 }
