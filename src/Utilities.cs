@@ -30,10 +30,10 @@ public class Utilities {
     {
         // Moves the origin from the bottom-left corner to the screen centre. On a 1920x1080
         // screen, the centre reads (0,0).
-        Vector2 temp = Input.mousePosition;
-		temp.x -= Screen.width / 2;
-		temp.y -= Screen.height / 2;
-        return temp;
+        Vector2 position = Input.mousePosition;
+		position.x -= Screen.width / 2;
+		position.y -= Screen.height / 2;
+        return position;
     }
 
     public static bool IsActorWithinRadius(Actor a, Vector2 b, float radius) {
