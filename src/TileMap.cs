@@ -74,9 +74,9 @@ public class TileMap {
 		return FOV.HasFOV (ref map, from, to, allowOnActor, allowBehindActor, allowBehindSolidGeography);
 	}
 
-	public void AddLightPoint(Actor transform)
+	public void AddLightPoint(Actor actor)
 	{
-		this.lightPoint = transform;
+		this.lightPoint = actor;
 	}
 
 
@@ -354,18 +354,18 @@ public class TileMap {
 			return null;
 		}
 
-		List<Actor> convert = new List<Actor> ();
+		List<Actor> actorsOfFaction = new List<Actor> ();
 
 		foreach (KeyValuePair<Vector2, Actor> val in actorsInRange) {
 			if (val.Value == null || val.Value.faction != faction)
 				continue;
-			convert.Add (val.Value);
+			actorsOfFaction.Add (val.Value);
 		}
 
-		if (convert.Count == 0)
+		if (actorsOfFaction.Count == 0)
 			return null;
 
-		return convert;
+		return actorsOfFaction;
 	}
 
 	public void SetToNext (CaveSettings.ToNextLevel toNext)
