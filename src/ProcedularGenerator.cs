@@ -417,19 +417,19 @@ public class ProcedularGenerator : MonoBehaviour
     }
 
     /// <summary>
-    /// geometry is a pattern table read [row, column], while neighbours is [column, row], hence
+    /// pattern is read [row, column], while neighbours is [column, row], hence
     /// neighbours[w, h]. Ignore cells in the pattern match anything.
     /// </summary>
-    private static bool CompareNeighbours(EdgePlaces[,] geometry, EdgePlaces[,] neighbours)
+    private static bool CompareNeighbours(EdgePlaces[,] pattern, EdgePlaces[,] neighbours)
     {
         for (int h = 0; h < 3; h++)
         {
             for (int w = 0; w < 3; w++)
             {
-                if (geometry[h, w] == EdgePlaces.Ignore)
+                if (pattern[h, w] == EdgePlaces.Ignore)
                     continue;
 
-                if (geometry[h, w] != neighbours[w, h])
+                if (pattern[h, w] != neighbours[w, h])
                 {
                     return false;
                 }
