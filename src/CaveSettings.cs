@@ -12,7 +12,7 @@ public class CaveSettings : MonoBehaviour
     {
         public bool isFixed = false;
         /// <summary>
-        /// Read only by the dungeon exit placement, not by the cave generator.
+        /// Not read: the dungeon exit placement reads DungeonSettings.ToNextLevel.allowedRadius instead.
         /// </summary>
         public int allowedRadius;
         public Vector2 position;

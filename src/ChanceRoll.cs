@@ -42,8 +42,8 @@ public class ChanceRoll {
     }
 
 
-    //rarity trust worthy from 0 to 1.
-    //horrendous being 0 and exceptional being 1.
+    //rarity is a weight on any scale, not a 0 to 1 chance;
+    //a higher rarity is picked more often.
     public void Add(float rarity) {
         // The index Roll returns is the position of the Add call, starting at 0.
         list.Add(new Possibility(list.Count, rarity, false));

@@ -35,7 +35,7 @@ public class TileMap {
 	}
 
 
-	// called at the end of every turn
+	// called once the generator has built the level
 	public void Pack()
 	{
 		for (int w=0; w < width; w++) {
