@@ -30,8 +30,7 @@ public class GameEngine : MonoBehaviour {
             if ( hasAction ) {
 
                 GameObject actionClone = Instantiate( action.gameObject, Vector3.zero, Quaternion.identity ) as GameObject;
-                T output = actionClone.GetComponent< T >();
-                return output;
+                return actionClone.GetComponent< T >();
             }
 
             throw new Exception( "Could not find given action." );
@@ -51,8 +50,7 @@ public class GameEngine : MonoBehaviour {
                 actionClone.transform.parent = parent.transform;
 
 
-                T output = actionClone.GetComponent< T >();
-                return output;
+                return actionClone.GetComponent< T >();
             }
 
             throw new Exception( "Could not find given action." );
@@ -157,14 +155,14 @@ public class GameEngine : MonoBehaviour {
 
         public CombatLabel SpawnCombatLabel() {
 
-            GameObject clone;
-            bool exists = actors_buffer.TryGetValue( "CombatLabel", out clone );
+            GameObject prefab;
+            bool exists = actors_buffer.TryGetValue( "CombatLabel", out prefab );
 
             if ( !exists ) {
                 throw new Exception( "Game engine could not find actor named: " + "CombatLabel" );
             }
 
-            GameObject actorClone = Instantiate( clone, new Vector2( 0, 0 ), Quaternion.identity ) as GameObject;
+            GameObject actorClone = Instantiate( prefab, new Vector2( 0, 0 ), Quaternion.identity ) as GameObject;
 
             return actorClone.GetComponent< CombatLabel >();
         }
@@ -181,24 +179,24 @@ public class GameEngine : MonoBehaviour {
                 return null;
             }
 
-            GameObject clone;
-            bool exists = actors_buffer.TryGetValue( info.actorName, out clone );
+            GameObject prefab;
+            bool exists = actors_buffer.TryGetValue( info.actorName, out prefab );
 
             if ( !exists ) {
                 throw new Exception( "Game engine could not find actor named: " + info.actorName );
             }
 
-            GameObject actorClone = Instantiate( clone, new Vector2( info.position.x, info.position.y ), Quaternion.identity ) as GameObject;
+            GameObject actorClone = Instantiate( prefab, new Vector2( info.position.x, info.position.y ), Quaternion.identity ) as GameObject;
 
             Actor actorComp = actorClone.GetComponentInChildren< Actor >();
 
 
 
 
-            GameObject lifeClone;
-            bool lifeBarExists = actors_buffer.TryGetValue( "life bar", out lifeClone );
+            GameObject lifeBarPrefab;
+            bool lifeBarExists = actors_buffer.TryGetValue( "life bar", out lifeBarPrefab );
 
-            GameObject lifeBar = Instantiate( lifeClone, new Vector2( info.position.x, info.position.y ), Quaternion.identity ) as GameObject;
+            GameObject lifeBar = Instantiate( lifeBarPrefab, new Vector2( info.position.x, info.position.y ), Quaternion.identity ) as GameObject;
             lifeBar.transform.SetParent( GameObject.FindWithTag( "Canvas_Container" ).transform );
             lifeBar.transform.localScale = Vector3.one;
             lifeBar.GetComponent< LifeBar >().target = actorComp;
@@ -220,14 +218,14 @@ public class GameEngine : MonoBehaviour {
 
         public Actor SpawnProjectile( string actorName, int x, int y ) {
 
-            GameObject clone;
-            bool exists = actors_buffer.TryGetValue( actorName, out clone );
+            GameObject prefab;
+            bool exists = actors_buffer.TryGetValue( actorName, out prefab );
 
             if ( !exists ) {
                 throw new Exception( "Game engine could not find projectile named: " + actorName );
             }
 
-            GameObject actorClone = Instantiate( clone, new Vector2( x, y ), Quaternion.identity ) as GameObject;
+            GameObject actorClone = Instantiate( prefab, new Vector2( x, y ), Quaternion.identity ) as GameObject;
 
             Actor actorComp = actorClone.GetComponentInChildren< Actor >();
 
@@ -476,46 +474,46 @@ public class GameEngine : MonoBehaviour {
     /// </summary>
     public static List< Vector2 > RequestCircleTiles( Vector2 middlePosition, float radius, bool allowOnActor, bool allowBehindActor, bool allowBehindSolidGeography, bool requiresFOV = true ) {
 
-        if ( test == true ) {
+        if ( circleTilesRequested == true ) {
             return null;
         }
 
         List< Vector2 > positions = new List< Vector2 >();
 
-        test = true;
+        circleTilesRequested = true;
 
-        testR.Clear();
+        circleMarkers.Clear();
 
-        List< Vector2 > temp = GameEngine.tileMap.GetPositionsWithinCircle( middlePosition, radius );
+        List< Vector2 > tilesInCircle = GameEngine.tileMap.GetPositionsWithinCircle( middlePosition, radius );
 
 
-        for ( int i = 0 ; i < temp.Count ; i++ ) {
-            Vector2 currentPos = temp[ i ];
+        for ( int i = 0 ; i < tilesInCircle.Count ; i++ ) {
+            Vector2 currentPos = tilesInCircle[ i ];
 
             if ( requiresFOV && !HasFOV( middlePosition, currentPos, allowOnActor, allowBehindActor, allowBehindSolidGeography ) ) {
                 continue;
             }
 
             positions.Add( currentPos );
-            testR.Add( PoolSystem.instance.RequestObject( 1, ( Vector3 )currentPos ) );
+            circleMarkers.Add( PoolSystem.instance.RequestObject( 1, currentPos ) );
         }
 
         return positions;
     }
-    static List< Poolable > testR = new List< Poolable >();
+    static List< Poolable > circleMarkers = new List< Poolable >();
 
-    static bool test = false;
+    static bool circleTilesRequested = false;
 
     /// <summary>
     /// Releases the circle lock and hands every marker object back to the pool.
     /// </summary>
     public static void ReturnCircleTiles() {
-        test = false;
-        for ( int i = 0 ; i < testR.Count ; i++ ) {
-            PoolSystem.instance.ReturnObject( testR[ i ] );
+        circleTilesRequested = false;
+        for ( int i = 0 ; i < circleMarkers.Count ; i++ ) {
+            PoolSystem.instance.ReturnObject( circleMarkers[ i ] );
         }
 
-        testR.Clear();
+        circleMarkers.Clear();
     }
 
 

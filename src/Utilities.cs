@@ -30,10 +30,10 @@ public class Utilities {
     {
         // Moves the origin from the bottom-left corner to the screen centre. On a 1920x1080
         // screen, the centre reads (0,0).
-        Vector2 temp = Input.mousePosition;
-		temp.x -= Screen.width / 2;
-		temp.y -= Screen.height / 2;
-        return temp;
+        Vector2 position = Input.mousePosition;
+		position.x -= Screen.width / 2;
+		position.y -= Screen.height / 2;
+        return position;
     }
 
     public static bool IsActorWithinRadius(Actor a, Vector2 b, float radius) {
@@ -56,15 +56,13 @@ public class Utilities {
         x = Mathf.Abs(a.x - b.x);
         y = Mathf.Abs(a.y - b.y);
         // The sum is truncated toward zero, so 2.9 counts as 2 and passes a radius of 2.
-        int distance = (int)(x + y);
-        return distance;
+        return (int)(x + y);
     }
 
     static int ManhattanDistance(int ax, int ay, int bx, int by) {
         int x, y;
         x = Mathf.Abs(ax - bx);
         y = Mathf.Abs(ay - by);
-        int distance = x + y;
-        return distance;
+        return x + y;
     }
 }
